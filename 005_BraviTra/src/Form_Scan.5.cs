@@ -1,0 +1,21 @@
+using GLNKG_CTL;
+using GLNKG_CTL.SerialPortIO;
+using Intel.RealSense;
+using Newtonsoft.Json;
+using System  ;
+using System.CodeDom.Compiler;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using WIA;
+
+
+namespace BraviTra
+{
+    public partial class Form_Scan : Form
+    {
+        // Model
+        private static string ModelFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WelleLio Handy", "Model");
+        private static string ModelPath = Path.Combine(ModelFolderPath, string.Concat("MeshResult", ".obj"));
+    }
+}
