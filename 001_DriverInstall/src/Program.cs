@@ -150,8 +150,7 @@ namespace DriverInstall
                 cmdDriverInstall.StartInfo.Arguments = x64CommandArgs;
             }
 
-            // Only the catalog tool is started, without waiting for it to exit; cmdDriverInstall
-            // gets a file name and arguments but is never started here.
+            // The catalog tool runs first; the driver installer starts once it has exited.
             if (File.Exists(cmdInfDownload.StartInfo.FileName))
             {
                 // UseShellExecute must be false for CreateNoWindow to take effect, so the tool
@@ -161,6 +160,10 @@ namespace DriverInstall
                 cmdInfDownload.StartInfo.CreateNoWindow = true;
 
                 cmdInfDownload.Start();
+
+                cmdInfDownload.WaitForExit();
+
+                cmdDriverInstall.Start();
             }
         }
     }

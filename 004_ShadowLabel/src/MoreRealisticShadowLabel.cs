@@ -71,7 +71,7 @@ namespace ShadowLabel
             get{ return softness; }
             set
             {
-                if(softness <= 0)
+                if(value <= 0)
                 {
                     throw new ArgumentOutOfRangeException("Softness", "Softness must be greater than 0");
                 }
@@ -147,7 +147,7 @@ namespace ShadowLabel
 
             Rectangle rText2;
 
-            rText2 = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y + 80,
+            rText2 = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y,
                 this.ClientRectangle.Width, this.ClientRectangle.Height);
             Rectangle rText1;
             rText1 = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y,
