@@ -42,12 +42,12 @@ namespace BraviTra
                 this.minY = (float)iv.y;
             if (iv.z <= this.minZ)
                 this.minZ = (float)iv.z;
-            if (iv.x >= this.MaxD)
-                this.MaxD = (float)iv.x;
-            if (iv.y >= this.MaxD)
-                this.MaxD = (float)iv.y;
-            if (iv.z >= this.MaxD)
-                this.MaxD = (float)iv.z;
+            if (MaxX - minX >= this.MaxD)
+                this.MaxD = (float)MaxX - minX;
+            if (MaxY - minY >= this.MaxD)
+                this.MaxD = (float)MaxY - minY;
+            if (MaxZ - minZ >= this.MaxD)
+                this.MaxD = (float)MaxZ - minZ;
         }
         public void addVertex(double ix, double iy, double iz)
         {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
-using XYZInput;
+using GLNKG = OpenTK;
 
 namespace BraviTra
 {

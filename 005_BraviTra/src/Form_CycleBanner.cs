@@ -8,7 +8,7 @@ using System.Threading;
 using System.IO;
 using System.Net;
 using Newtonsoft.Json;
-using JsonFormat;
+using static BraviTra.JsonFormat;
 
 namespace BraviTra
 {

@@ -3,7 +3,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 
 namespace BraviTra
 {

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 using System.Drawing;
 using System.Drawing.Imaging;
 namespace BraviTra {

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 using System.Globalization;
 using System.IO;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 using System.Linq;
 
 namespace BraviTra

@@ -1,4 +1,5 @@
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 using System;
 using System.Text;
 using System.IO;

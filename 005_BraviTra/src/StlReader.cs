@@ -1,4 +1,5 @@
-using GLNKG;
+using OpenTK;
+using GLNKG = OpenTK;
 using System;
 using System.Collections;
 using System.Text;
@@ -157,7 +158,7 @@ namespace BraviTra
 
                     if (str_split[0].Equals("facet"))
                     {
-                        n = new Vector3((float)Decimal.Parse(str_split[str_split.Length - 3], fmti), (float)Decimal.Parse(str_split[str_split.Length - 2], fmti), (float)Decimal.Parse(str_split[str_split.Length - 1], fmti));
+                        n = new Vector3(float.Parse(str_split[str_split.Length - 3], fmti), float.Parse(str_split[str_split.Length - 2], fmti), float.Parse(str_split[str_split.Length - 1], fmti));
                         vn = 0;
                     }
 

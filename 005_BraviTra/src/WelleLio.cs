@@ -5,7 +5,7 @@ namespace BraviTra
 {
     class WelleLio
     {
-        public static bool XYZDll_Inited = false;
+        public static bool PELVILIADll_Inited = false;
 
         [DllImport("XYZDLL.dll", CharSet = CharSet.Ansi, EntryPoint = "XYZDLL_INIT")]
         public static extern void XYZDLL_INIT(bool headmode);

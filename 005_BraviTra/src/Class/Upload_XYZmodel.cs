@@ -1,4 +1,4 @@
-using JsonFormat;
+using static BraviTra.JsonFormat;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

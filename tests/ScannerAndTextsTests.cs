@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+namespace BraviTra.Tests
+{
+    public class ScannerAndTextsTests
+    {
+        [Fact]
+        public void CheckDevice_FindsTheSimulatedScannerOnlyWhenPluggedIn()
+        {
+            try
+            {
+                Environment.SetEnvironmentVariable("SCANNER_DEVICE", "25E0:3SH10AUS0001:/dev/ttyS7");
+                Assert.True(DeviceInfo.Check_Device());
+                Assert.Equal("Handheld 1.0", DeviceInfo.type);
+                Assert.Equal("/dev/ttyS7", DeviceInfo.ComPort);
+                Assert.Equal("US", DeviceInfo.SerialNumber.Substring(6, 2));
+                Assert.False(DeviceInfo.IsHID);
+
+                Environment.SetEnvironmentVariable("SCANNER_DEVICE", "25E1:3SH10AEU0002:/dev/ttyS8");
+                Assert.True(DeviceInfo.Check_Device());
+                Assert.Equal("3SH1AAEU0002", DeviceInfo.SerialNumber);
+
+                Environment.SetEnvironmentVariable("SCANNER_DEVICE", null);
+                Assert.False(DeviceInfo.Check_Device());
+                Assert.False(DeviceInfo.connected);
+                Assert.Null(DeviceInfo.SerialNumber);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SCANNER_DEVICE", null);
+            }
+        }
+
+        [Fact]
+        public void GetString_FillsEveryTextFromTheEmbeddedResources()
+        {
+            StringTable.GetString("en-US");
+
+            FieldInfo[] texts = typeof(StringTable).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(string)).ToArray();
+            Assert.True(texts.Length > 150);
+            Assert.All(texts, f => Assert.False(string.IsNullOrEmpty((string)f.GetValue(null)), f.Name));
+            Assert.Equal("OK", StringTable.btn_ok);
+            Assert.Contains("Privacy Policy", StringTable.lb_GDPR);
+
+            Assert.NotNull(Properties.Resources.btn_start);
+            Assert.NotNull(Properties.Resources.startscan);
+        }
+    }
+}
