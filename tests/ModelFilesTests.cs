@@ -38,7 +38,7 @@ namespace BraviTra.Tests
         /// A cube from (lo, lo, lo) to (lo + 2, lo + 2, lo + 2), twelve outward triangles, red
         /// vertices.
         /// </summary>
-        private static string CubeObj(double lo)
+        internal static string CubeObj(double lo)
         {
             StringBuilder obj = new StringBuilder();
             for (int i = 0; i < 8; i++)

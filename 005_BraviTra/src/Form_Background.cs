@@ -22,7 +22,6 @@ namespace BraviTra
 			}
 
 			Form_AD from_ad = new Form_AD();
-			from_ad.TopLevel = true;
 			from_ad.ShowDialog(this);
 
 			if (SoftWareInfo.EnableHelpPage)

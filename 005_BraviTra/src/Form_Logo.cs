@@ -89,23 +89,23 @@ namespace BraviTra
                 SoftWareInfo.FirstTimeUsing = false;
             }
             try {
-                SoftWareInfo.Edit_Sound(Convert.ToBoolean(registryKey.GetValue("Sound")));
-                SoftWareInfo.Edit_Language(registryKey.GetValue("Languages").ToString());
-                SoftWareInfo.Edit_Quality(Convert.ToInt32(registryKey.GetValue("Quality")));
-                SoftWareInfo.Edit_DominantHand(Convert.ToBoolean(registryKey.GetValue("Dominant")));
-                SoftWareInfo.Edit_EnableOutputTexture(Convert.ToBoolean(registryKey.GetValue("OutputTexture")));
-                SoftWareInfo.Edit_EnableHelpPage(Convert.ToBoolean(registryKey.GetValue("HelpPage")));
-                SoftWareInfo.Edit_SliceWarning(Convert.ToBoolean(registryKey.GetValue("SliceWarning")));
-                SoftWareInfo.Edit_MeasureWarning(Convert.ToBoolean(registryKey.GetValue("MeasureWarning")));
-                SoftWareInfo.Edit_Region(registryKey.GetValue("region").ToString());
-                SoftWareInfo.Edit_AgreeGDPR(Convert.ToBoolean(registryKey.GetValue("AgreeGDPR")));
-                SoftWareInfo.Edit_ScanSensitivity(Convert.ToUInt16(registryKey.GetValue("Sensitivity")));
+                SoftWareInfo.Edit_Sound(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "Sound", null)));
+                SoftWareInfo.Edit_Language(Convert.ToString(Registry.GetValue(registryKey.Name, "Languages", null)));
+                SoftWareInfo.Edit_Quality(Convert.ToInt32(Registry.GetValue(registryKey.Name, "Quality", null)));
+                SoftWareInfo.Edit_DominantHand(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "Dominant", null)));
+                SoftWareInfo.Edit_EnableOutputTexture(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "OutputTexture", null)));
+                SoftWareInfo.Edit_EnableHelpPage(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "HelpPage", null)));
+                SoftWareInfo.Edit_SliceWarning(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "SliceWarning", null)));
+                SoftWareInfo.Edit_MeasureWarning(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "MeasureWarning", null)));
+                SoftWareInfo.Edit_Region(Convert.ToString(Registry.GetValue(registryKey.Name, "region", null)));
+                SoftWareInfo.Edit_AgreeGDPR(Convert.ToBoolean(Registry.GetValue(registryKey.Name, "AgreeGDPR", null)));
+                SoftWareInfo.Edit_ScanSensitivity(Convert.ToUInt16(Registry.GetValue(registryKey.Name, "Sensitivity", null)));
 
-                registryKey2 = registryKey.OpenSubKey("xyzsetting", true);
-                UserInfo.account = registryKey2.GetValue("Account").ToString();
-                UserInfo.password = registryKey2.GetValue("Password").ToString();
-                UserInfo.token = registryKey2.GetValue("token").ToString();
-                UserInfo.nickname = registryKey2.GetValue("nickname").ToString();
+                registryKey2 = Registry.CurrentUser.OpenSubKey(@"BraviTra\xyzsetting", true);
+                UserInfo.account = Convert.ToString(registryKey2.GetValue("Account"));
+                UserInfo.password = Convert.ToString(registryKey2.GetValue("Password"));
+                UserInfo.token = Convert.ToString(registryKey2.GetValue("token"));
+                UserInfo.nickname = Convert.ToString(registryKey2.GetValue("nickname"));
             }
             catch (Exception e) {
                 Console.WriteLine(e.Message);

@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using PixelFormat = System.Drawing.Imaging.PixelFormat;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
-using GLNKG;
-using GLNKG.CTL;
+using OpenTK;
+using GLNKG = OpenTK;
 using Intel.RealSense;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

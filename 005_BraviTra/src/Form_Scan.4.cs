@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
-using XYZInput_dll;
-using XYZLibrary;
+using PELVILIAInput_dll;
 using System.Threading;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,5 +1,3 @@
-using GLNKG_CTL;
-using GLNKG_CTL.SerialPortIO;
 using Intel.RealSense;
 using Newtonsoft.Json;
 using System  ;
@@ -7,7 +5,6 @@ using System.CodeDom.Compiler;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using WIA;
 
 
 namespace BraviTra

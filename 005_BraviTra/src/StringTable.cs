@@ -18,6 +18,18 @@ namespace BraviTra
         public static ResourceManager rm = new ResourceManager("BraviTra.Language.LAN", Assembly.GetExecutingAssembly());
 
         /// <summary>
+        /// The scan window's distance hints. Each unstable variant is 8 minus its stable one.
+        /// </summary>
+        public const int Status_Normal = 0;
+        public const int Status_Close = 1;
+        public const int Status_Far = 2;
+        public const int Status_Ok = 3;
+        public const int Status_Lost = 4;
+        public const int Status_Unstable = 5;
+        public const int Status_Unstable_Far = 6;
+        public const int Status_Unstable_Close = 7;
+
+        /// <summary>
         /// Field names do not follow the resource keys. The key for each field is only what
         /// GetString assigns to it; for example, btn_tutorial reads "lb_tutorial" and
         /// lb_online_help reads "lb_help".
