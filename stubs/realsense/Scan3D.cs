@@ -2,7 +2,8 @@
 // wrapper (see RealSense.cs). It does the module's work from the simulated camera's frames: the
 // preview is the colour frame; while a scan runs it gathers the depth of each frame; Reconstruct
 // writes an OBJ mesh triangulated from the gathered depth, in metres, with vertex colours from the
-// colour frame and, with ReconstructionOption.TEXTURE, an .mtl and a .png beside it.
+// colour frame and, with ReconstructionOption.TEXTURE, an .mtl and a .png beside it. The mesh is
+// Z up, looking along +Y from the camera, as the model viewer shows models.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -123,7 +124,7 @@ namespace Intel.RealSense.Scan
                     index[r * columns + c] = ++count;
                     byte[] bgr = { color[(y * Width + x) * 3], color[(y * Width + x) * 3 + 1], color[(y * Width + x) * 3 + 2] };
                     obj.AppendLine(string.Format(CultureInfo.InvariantCulture, "v {0:0.######} {1:0.######} {2:0.######} {3:0.###} {4:0.###} {5:0.###}",
-                        (x - Width / 2) * d / Focal / 1000, -(y - Height / 2) * d / Focal / 1000, -d / 1000.0, bgr[2] / 255f, bgr[1] / 255f, bgr[0] / 255f));
+                        (x - Width / 2) * d / Focal / 1000, d / 1000.0, -(y - Height / 2) * d / Focal / 1000, bgr[2] / 255f, bgr[1] / 255f, bgr[0] / 255f));
                     if (texture) obj.AppendLine(string.Format(CultureInfo.InvariantCulture, "vt {0:0.####} {1:0.####}", (double)x / Width, 1 - (double)y / Height));
                 }
             }
