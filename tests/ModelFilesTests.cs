@@ -47,7 +47,30 @@ namespace BraviTra.Tests
             return obj.ToString();
         }
 
-        private static ModelMesh Load(string path)
+        /// <summary>
+        /// A unit sphere around the origin, 8 rings of 12 segments, grey vertices.
+        /// </summary>
+        internal static string SphereObj()
+        {
+            StringBuilder obj = new StringBuilder();
+            const int rings = 8, segments = 12;
+            for (int r = 0; r <= rings; r++)
+                for (int s = 0; s < segments; s++)
+                {
+                    double theta = Math.PI * r / rings, phi = 2 * Math.PI * (s + 0.5) / segments;
+                    obj.AppendLine(string.Format(CultureInfo.InvariantCulture, "v {0} {1} {2} 0.5 0.5 0.5", Math.Sin(theta) * Math.Cos(phi), Math.Sin(theta) * Math.Sin(phi), Math.Cos(theta)));
+                }
+            for (int r = 0; r < rings; r++)
+                for (int s = 0; s < segments; s++)
+                {
+                    int a = r * segments + s + 1, b = r * segments + (s + 1) % segments + 1, c = a + segments, d = b + segments;
+                    if (r > 0) obj.AppendLine(string.Format("f {0} {1} {2}", a, c, b));
+                    if (r < rings - 1) obj.AppendLine(string.Format("f {0} {1} {2}", b, c, d));
+                }
+            return obj.ToString();
+        }
+
+        internal static ModelMesh Load(string path)
         {
             SoftWareInfo.DisplayModelPath = path;
             ModelMesh model = new ModelMesh();
@@ -163,22 +186,7 @@ namespace BraviTra.Tests
         [Fact]
         public void Cut_WithAPlane_IsCappedAndUndoneAndRedone()
         {
-            StringBuilder obj = new StringBuilder();
-            const int rings = 8, segments = 12;
-            for (int r = 0; r <= rings; r++)
-                for (int s = 0; s < segments; s++)
-                {
-                    double theta = Math.PI * r / rings, phi = 2 * Math.PI * s / segments;
-                    obj.AppendLine(string.Format(CultureInfo.InvariantCulture, "v {0} {1} {2} 0.5 0.5 0.5", Math.Sin(theta) * Math.Cos(phi), Math.Sin(theta) * Math.Sin(phi), Math.Cos(theta)));
-                }
-            for (int r = 0; r < rings; r++)
-                for (int s = 0; s < segments; s++)
-                {
-                    int a = r * segments + s + 1, b = r * segments + (s + 1) % segments + 1, c = a + segments, d = b + segments;
-                    if (r > 0) obj.AppendLine(string.Format("f {0} {1} {2}", a, c, b));
-                    if (r < rings - 1) obj.AppendLine(string.Format("f {0} {1} {2}", b, c, d));
-                }
-            ModelMesh sphere = Load(Write("sphere.obj", obj.ToString()));
+            ModelMesh sphere = Load(Write("sphere.obj", SphereObj()));
             int whole = sphere.indices.Count;
             Selection selection = new Selection();
             // A plane at z = 0.3 whose normal points up: what lies above it is kept.
@@ -199,6 +207,30 @@ namespace BraviTra.Tests
             Assert.Equal(whole, sphere.indices.Count);
             Assert.True(sphere.redo_Process());
             Assert.Equal(cut, sphere.indices.Count);
+        }
+
+        [Fact]
+        public void Undo_AfterAFullHistoryAndANewEdit_ReturnsToTheEditedState()
+        {
+            ModelMesh sphere = Load(Write("history.obj", SphereObj()));
+            System.Collections.Generic.List<int> counts = new System.Collections.Generic.List<int>();
+            Action<double> cutBelow = z =>
+            {
+                Selection selection = new Selection();
+                selection.boundSurfaceAddItem(new Vector3d(1, 0, z), new Vector3d(0, 0, z), new Vector3d(0, 1, z));
+                selection.select_Process(ref sphere);
+                sphere.pre_remove_selected_indices(ref selection);
+                sphere.remove_selected_indices(ref selection, false);
+                counts.Add(sphere.indices.Count);
+            };
+            // Eleven edits fill the ten-step history; each keeps less of the sphere.
+            for (int k = 0; k < 11; k++) cutBelow(-2.2 + 0.4 * k);
+
+            Assert.True(sphere.undo_Process());
+            Assert.Equal(counts[9], sphere.indices.Count);
+            cutBelow(1.95);
+            Assert.True(sphere.undo_Process());
+            Assert.Equal(counts[9], sphere.indices.Count);
         }
 
         [Fact]

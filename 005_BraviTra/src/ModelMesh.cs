@@ -1004,11 +1004,11 @@ namespace BraviTra {
         //添加模型状态至Buffer，push操作
         void add_to_undo_Buffer(List<uint> indices_in) {
 
-            // The history holds at most undo_Limit entries. When it is full and step is the last
-            // index (9 of 10), dropping the oldest leaves step equal to Count, so nothing is
-            // truncated and the new state lands at 9.
+            // The history holds at most undo_Limit entries. When it is full the oldest is dropped
+            // and step moves down with the entries, so it still points at the current state.
             if (undo_Buffer.Count >= undo_Limit) {
                 undo_Buffer.RemoveAt(0);
+                undo_currentStep--;
             }
             // On a normal push, step is the last index, so step + 1 equals Count and RemoveRange
             // removes nothing. After undos, the redo tail is discarded. Example: step 2 with 5

@@ -64,7 +64,7 @@ namespace BraviTra
                         ObjReader reader4 = new ObjReader();
                         if (reader4.Read_OBJ_File(output, ref mesh))
                         {
-                            if (!File.Exists(mesh.TextureInfo.FullName))
+                            if (mesh.TextureInfo != null && !File.Exists(mesh.TextureInfo.FullName))
                             {
                                 string fullName = Path.Combine(Path.GetDirectoryName(path), mesh.TextureInfo.Name);
                                 if (File.Exists(fullName))

@@ -81,7 +81,7 @@ namespace BraviTra {
                 var path_temp_obj = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
               "WelleLio Handy", "Model", "OBJTOFBXTEMP.obj");
                 var FolderNameTempObj = Path.Combine(Path.GetDirectoryName(path_obj));
-                string path_texture = Path.Combine(Path.GetDirectoryName(path_obj), Path.GetFileNameWithoutExtension(path_obj) + mesh.TextureInfo.Extension);
+                string path_texture = Path.Combine(Path.GetDirectoryName(path_obj), Path.GetFileNameWithoutExtension(path_obj) + mesh.TextureInfo?.Extension);
 
                 Directory.CreateDirectory(FolderName);
                 // FolderNameTempObj equals FolderName. The application-data folder for the

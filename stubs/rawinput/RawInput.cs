@@ -1,6 +1,6 @@
 // Stand-in for the raw input library that tells which HID device a key press came from, with the
 // members the program calls. On this machine it stands for the scanner's buttons: key presses in
-// the program's window arrive as KeyPressed with WM_KEYDOWN, the key's name and, as the device
+// the window it was made for arrive as KeyPressed with WM_KEYDOWN, the key's name and, as the device
 // name, the simulated scanner that SCANNER_DEVICE describes (see stubs/usb/USBClass.cs).
 using System;
 using System.Windows.Forms;
@@ -11,10 +11,13 @@ namespace PELVILIAInput_dll
     {
         private const int WM_KEYDOWN = 0x0100;
 
+        private readonly IntPtr window;
+
         public event EventHandler<RawInputEventArg> KeyPressed;
 
         public RawInput(IntPtr parentHandle, bool captureOnlyInForeground)
         {
+            window = parentHandle;
         }
 
         public void AddMessageFilter()
@@ -30,7 +33,9 @@ namespace PELVILIAInput_dll
         public bool PreFilterMessage(ref Message m)
         {
             EventHandler<RawInputEventArg> handler = KeyPressed;
-            if (m.Msg == WM_KEYDOWN && handler != null)
+            Control target = Control.FromHandle(m.HWnd);
+            Form form = target == null ? null : target as Form ?? target.FindForm();
+            if (m.Msg == WM_KEYDOWN && handler != null && form != null && form.Handle == window)
             {
                 string device = Environment.GetEnvironmentVariable("SCANNER_DEVICE") ?? "";
                 handler(this, new RawInputEventArg(new KeyPressEvent
