@@ -880,11 +880,13 @@ namespace BraviTra
                         break;
                     case "mode_steady":
                         #region mode_steady
-                        if (form_mode != null)
+                        // The dialog runs its own message loop on the thread that opened it, so
+                        // it is closed there, once that loop has made its window.
+                        if (form_mode != null && form_mode.IsHandleCreated)
                         {
                             Console.WriteLine("mode_steady");
-                            form_mode.Hide();
-                            form_mode.Close();
+                            Form_Mode dialog = form_mode;
+                            dialog.Invoke((Action)(() => { dialog.Hide(); dialog.Close(); }));
                             form_mode = null;
                             GC.Collect();
                         }

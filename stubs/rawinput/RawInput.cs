@@ -1,6 +1,6 @@
 // Stand-in for the raw input library that tells which HID device a key press came from, with the
 // members the program calls. On this machine it stands for the scanner's buttons: key presses in
-// the window it was made for arrive as KeyPressed with WM_KEYDOWN, the key's name and, as the device
+// the window it was made for, or in no window, arrive as KeyPressed with WM_KEYDOWN, the key's name and, as the device
 // name, the simulated scanner that SCANNER_DEVICE describes (see stubs/usb/USBClass.cs).
 using System;
 using System.Windows.Forms;
@@ -35,7 +35,8 @@ namespace PELVILIAInput_dll
             EventHandler<RawInputEventArg> handler = KeyPressed;
             Control target = Control.FromHandle(m.HWnd);
             Form form = target == null ? null : target as Form ?? target.FindForm();
-            if (m.Msg == WM_KEYDOWN && handler != null && form != null && form.Handle == window)
+            // Keys that reach no window count too, as the device's buttons do not need the focus.
+            if (m.Msg == WM_KEYDOWN && handler != null && (m.HWnd == IntPtr.Zero || (form != null && form.Handle == window)))
             {
                 string device = Environment.GetEnvironmentVariable("SCANNER_DEVICE") ?? "";
                 handler(this, new RawInputEventArg(new KeyPressEvent
