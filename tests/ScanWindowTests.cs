@@ -16,17 +16,17 @@ namespace BraviTra.Tests
     {
         private const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
-        private static object Call(object target, string method, params object[] args)
+        internal static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, Members).Invoke(target, args);
         }
 
-        private static object Field(object target, string name)
+        internal static object Field(object target, string name)
         {
             return target.GetType().GetField(name, Members).GetValue(target);
         }
 
-        private static void SetField(object target, string name, object value)
+        internal static void SetField(object target, string name, object value)
         {
             target.GetType().GetField(name, Members).SetValue(target, value);
         }
@@ -39,7 +39,7 @@ namespace BraviTra.Tests
         /// <summary>
         /// Runs Form_Logo's settings step as on the first start.
         /// </summary>
-        private static void FirstRun()
+        internal static void FirstRun()
         {
             Registry.CurrentUser.DeleteSubKeyTree("BraviTra", false);
             using (Form_Logo logo = new Form_Logo())
@@ -92,6 +92,11 @@ namespace BraviTra.Tests
                 Assert.True(SoftWareInfo.ScanSensitivityChanging);
                 Assert.True(Convert.ToBoolean(Setting("OutputTexture")));
                 Assert.True(SoftWareInfo.TextureSwitchChanging);
+
+                SoftWareInfo.ScanSensitivityChanging = false;
+                Call(form, "btn_resetdefault_Click", null, EventArgs.Empty);
+                Assert.Equal(6, Convert.ToInt32(Setting("Sensitivity")));
+                Assert.True(SoftWareInfo.ScanSensitivityChanging);
             }
         }
 

@@ -433,6 +433,7 @@ namespace BraviTra
 			SoftWareInfo.Edit_Quality(SoftWareInfo.quality_medium);
 			SoftWareInfo.Edit_DominantHand(value: false);
 			SoftWareInfo.Edit_ScanSensitivity(6);
+			SoftWareInfo.ScanSensitivityChanging = true;
 			SoftWareInfo.Edit_EnableOutputTexture(value: false);
 			SoftWareInfo.TextureSwitchChanging = true;
 			Set_Text(System.Globalization.CultureInfo.CurrentCulture.ToString());

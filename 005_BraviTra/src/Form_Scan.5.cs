@@ -13,6 +13,6 @@ namespace BraviTra
     {
         // Model
         private static string ModelFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WelleLio Handy", "Model");
-        private static string ModelPath = Path.Combine(ModelFolderPath, string.Concat("MeshResult", ".obj"));
+        private string ModelPath = Path.Combine(ModelFolderPath, string.Concat("MeshResult", ".obj"));
     }
 }

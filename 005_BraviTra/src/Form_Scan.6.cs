@@ -40,7 +40,9 @@ namespace BraviTra
         int ErrorCode;
 
         // Flags shared between the window and the DoViewing worker
-        bool fail, close, import, scan_start, scan_stop, scan_retry, scan_ready;
+        bool fail, close, import, scan_start, scan_stop, scan_retry;
+        // Distance gates head and body scans (Scan_Hints); other modes may start at any time.
+        bool scan_ready = true;
         bool HandyWorking, ModeChanging, ModeLogoShowing, FusionScanning;
         bool unstable, tracking_lost, tips_shown;
 
