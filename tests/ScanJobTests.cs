@@ -180,7 +180,7 @@ namespace BraviTra.Tests
         }
 
         [Fact]
-        public void NoScanner_ShowsError5041_AndStartRecoversOncePluggedIn()
+        public void NoScanner_ShowsError5041_StartRecoversOncePluggedIn_AndALostCameraShowsItsError()
         {
             Environment.SetEnvironmentVariable("SCANNER_DEVICE", null);
             SoftWareInfo.ScanMode = 1;
@@ -197,6 +197,19 @@ namespace BraviTra.Tests
             Pump(() => !((Panel)Field("panel_error")).Visible);
             Assert.Equal(0, (int)Field("ErrorCode"));
             Assert.False((bool)Field("fail"));
+
+            // A camera lost while it runs shows its own error.
+            Environment.SetEnvironmentVariable("CAMERA_LOST", "1");
+            try
+            {
+                Pump(() => ((Panel)Field("panel_error")).Visible);
+                Assert.Equal(-1, (int)Field("ErrorCode"));
+                Assert.Equal(StringTable.error5061_title, ((Label)Field("lb_error_title")).Text);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CAMERA_LOST", null);
+            }
         }
     }
 }

@@ -11,7 +11,7 @@
  * depth in millimetres, both from the same viewpoint so that depth maps to colour pixel for pixel.
  * It shows a shaded, patterned sphere the size of a head, turning slowly, in front of a far
  * background. The sphere's front is CAMERA_DISTANCE_MM millimetres away (400 when unset), so a run
- * can bring it too close or too far. Depth whose confidence (the cosine of the viewing angle, on a
+ * can bring it too close or too far; while CAMERA_LOST is set the camera is lost. Depth whose confidence (the cosine of the viewing angle, on a
  * 0-15 scale) is below the device's threshold reads 0, as a real camera drops it.
  */
 #include <math.h>
@@ -22,7 +22,7 @@
 enum
 {
     STATUS_NO_ERROR = 0, STATUS_PARAM_UNSUPPORTED = -2, STATUS_ITEM_UNAVAILABLE = -3,
-    STATUS_DATA_NOT_INITIALIZED = -502
+    STATUS_DEVICE_LOST = -202, STATUS_DATA_NOT_INITIALIZED = -502
 };
 enum { STREAM_COLOR = 1, STREAM_DEPTH = 2 };
 enum { FORMAT_RGB24 = 1, FORMAT_DEPTH = 2 };
@@ -328,6 +328,7 @@ int SenseManager_AcquireFrame(SenseManager *sm, int ifall)
 {
     (void)ifall;
     if (!sm->initialized) return STATUS_DATA_NOT_INITIALIZED;
+    if (getenv("CAMERA_LOST")) return STATUS_DEVICE_LOST;
     release_frame(sm);
     Image *color = image_create(WIDTH, HEIGHT, FORMAT_RGB24), *depth = image_create(WIDTH, HEIGHT, FORMAT_DEPTH);
     render(sm->frame++, sm->device->threshold, color, depth);
