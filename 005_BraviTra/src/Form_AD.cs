@@ -866,7 +866,7 @@ namespace BraviTra
                     return false;
 
                 Console.WriteLine(DispalyRegion + " " + DisplayGroup);
-                string webURL = " http://developer.melvavio.com/EvtaVex/Gallery/DISPLAYBANNER/JSON?region=" +
+                string webURL = Properties.Settings.Default.AdServiceAddress + "DISPLAYBANNER/JSON?region=" +
                     DispalyRegion + "&imageGroup=" + DisplayGroup + "&targetpage=software&app=WelleLioHandy";
                 Console.WriteLine(webURL);
                 WebRequest request = WebRequest.Create(webURL);
@@ -912,7 +912,7 @@ namespace BraviTra
                 if (!SoftWareInfo.AgreeGDPR)
                     return false;
                 Console.WriteLine(DispalyRegion + " " + DisplayGroup);
-                string webURL = "http://developer.melvavio.com/EvtaVex/Gallery/VIEWBANNER/JSON?region=" +
+                string webURL = Properties.Settings.Default.AdServiceAddress + "VIEWBANNER/JSON?region=" +
                     DispalyRegion + "&imageGroup=" + DisplayGroup + "&targetpage=software&app=WelleLioHandy";
                 Console.WriteLine(webURL);
                 WebRequest request = WebRequest.Create(webURL);

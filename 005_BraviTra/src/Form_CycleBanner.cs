@@ -506,7 +506,7 @@ namespace BraviTra
 				if (SoftWareInfo.AgreeGDPR)
 				{
 					Console.WriteLine(DispalyRegion + " " + DisplayGroup.ToString());
-					string URL = @" http://developer.banner-service.example/Gallery/DISPLAYBANNER/JSON?region=" + DispalyRegion + @"&imageGroup=" + DisplayGroup.ToString() + @"&targetpage=software&app=WelleLioHandy";
+					string URL = Properties.Settings.Default.BannerServiceAddress + @"DISPLAYBANNER/JSON?region=" + DispalyRegion + @"&imageGroup=" + DisplayGroup.ToString() + @"&targetpage=software&app=WelleLioHandy";
 					Console.WriteLine(URL);
 					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(URL);
 					req.Method = "GET";
@@ -556,7 +556,7 @@ namespace BraviTra
 				if (SoftWareInfo.AgreeGDPR)
 				{
 					Console.WriteLine(DispalyRegion + " " + DisplayGroup.ToString());
-					string URL = @"http://developer.banner-service.example/Gallery/VIEWBANNER/JSON?region=" + DispalyRegion + @"&imageGroup=" + DisplayGroup.ToString() + @"&targetpage=software&app=WelleLioHandy";
+					string URL = Properties.Settings.Default.BannerServiceAddress + @"VIEWBANNER/JSON?region=" + DispalyRegion + @"&imageGroup=" + DisplayGroup.ToString() + @"&targetpage=software&app=WelleLioHandy";
 					Console.WriteLine(URL);
 					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(URL);
 					req.Method = "GET";

@@ -517,6 +517,10 @@ namespace BraviTra
 			{
 				if (!ComputerInfo.UsingIntranet)
 				{
+					using (Form_Login form_login = new Form_Login())
+					{
+						form_login.ShowDialog();
+					}
 				}
 			}
 			else

@@ -9,13 +9,13 @@ namespace BraviTra
     {
         public class XYZformat
         {
-            [JsonProperty(PropertyName = "com.melvavio.HandHeldv1")]
+            [JsonProperty(PropertyName = "com.example.HandHeldv1")]
             public ComBraviTra ComBraviTra { get; set; }
         }
 
         public class XYZformat_64
         {
-            [JsonProperty(PropertyName = "com.melvavio.HandHeldv1.64")]
+            [JsonProperty(PropertyName = "com.example.HandHeldv1.64")]
             public ComBraviTra ComBraviTra { get; set; }
         }
 

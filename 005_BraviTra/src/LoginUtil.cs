@@ -26,10 +26,10 @@ namespace BraviTra
                 xyzsetting.SetValue("Password", "");
                 xyzsetting.SetValue("token", "");
                 xyzsetting.SetValue("nickname", "");
-                UserInfo.account = xyzsetting.GetValue("Account").ToString();
-                UserInfo.password = xyzsetting.GetValue("Password").ToString();
-                UserInfo.token = xyzsetting.GetValue("token").ToString();
-                UserInfo.nickname = xyzsetting.GetValue("nickname").ToString();
+                UserInfo.account = Convert.ToString(xyzsetting.GetValue("Account"));
+                UserInfo.password = Convert.ToString(xyzsetting.GetValue("Password"));
+                UserInfo.token = Convert.ToString(xyzsetting.GetValue("token"));
+                UserInfo.nickname = Convert.ToString(xyzsetting.GetValue("nickname"));
                 setting.Close();
                 xyzsetting.Close();
             }
@@ -132,7 +132,7 @@ namespace BraviTra
                     return null;
                 }
 
-                string getEnLoginrequestURI = "https://service.vendor.example/Vendor/Members/WITHTOKEN/JSON";
+                string getEnLoginrequestURI = Properties.Settings.Default.MemberServiceAddress + "WITHTOKEN/JSON";
                 HttpWebRequest reqGetLogin = (HttpWebRequest)WebRequest.Create(getEnLoginrequestURI);
                 reqGetLogin.KeepAlive = false;
                 reqGetLogin.Headers.Add("token", xyzToken);
@@ -143,6 +143,7 @@ namespace BraviTra
                 StreamReader readerGetLogin = new StreamReader(receiveStreamGetLogin);
                 string tt = "";
                 tt = readerGetLogin.ReadLine();
+                webResponseGetLogin.Close();
                 var jsonSerialGetLogin = JsonConvert.DeserializeObject<Dictionary<string, object>>(tt);
 
                 var memberList = jsonSerialGetLogin["memberList"];
@@ -172,7 +173,7 @@ namespace BraviTra
 
             try
             {
-                string getRequestURI = "https://service.vendor.example/Vendor/Members/REQUESTLOGIN/JSON";
+                string getRequestURI = Properties.Settings.Default.MemberServiceAddress + "REQUESTLOGIN/JSON";
                 HttpWebRequest reqGet = (HttpWebRequest)WebRequest.Create(getRequestURI);
                 reqGet.KeepAlive = false;
                 reqGet.Headers.Add("EMAIL", userID);
@@ -184,6 +185,7 @@ namespace BraviTra
                 StreamReader readerGet = new StreamReader(receiveStreamGet);
                 string t = "";
                 t = readerGet.ReadLine();
+                webResponseGet.Close();
                 var jsonSerialGet = JsonConvert.DeserializeObject<Dictionary<string, string>>(t);
                 string header = jsonSerialGet["retMessage"];
                 string password = userPASS + header;
@@ -195,7 +197,7 @@ namespace BraviTra
 
 
                 string loginrequestURI =
-                    "https://service.vendor.example/Vendor/Members/LOGINCHECKWITHKEY/JSON";
+                    Properties.Settings.Default.MemberServiceAddress + "LOGINCHECKWITHKEY/JSON";
                 HttpWebRequest reqLogin = (HttpWebRequest)WebRequest.Create(loginrequestURI);
                 reqLogin.KeepAlive = false;
                 reqLogin.Headers.Add("EMAIL", userID);
@@ -208,6 +210,7 @@ namespace BraviTra
                 StreamReader readerLogin = new StreamReader(receiveStreamLogin);
                 string tt = "";
                 tt = readerLogin.ReadLine();
+                webResponseLogin.Close();
                 var jsonSerialLogin = JsonConvert.DeserializeObject<Dictionary<string, string>>(tt);
                 string retCode = jsonSerialLogin["retCode"];
                 string retMessage = jsonSerialLogin["retMessage"];

@@ -20,8 +20,8 @@ namespace BraviTra
 			string result;
 			try
 			{
-				string str = "https://updates.example/api2/CheckForUpdates?app=";
-				string str2 = "http://updates-stage.example/api2/CheckForStageUpdates?app=";
+				string str = Properties.Settings.Default.UpdateAddress;
+				string str2 = Properties.Settings.Default.UpdateStageAddress;
 				string text = string.Empty;
 				string text2 = string.Empty;
 				StreamReader streamReader = new StreamReader("update.txt");

@@ -12,5 +12,50 @@ namespace BraviTra.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://updates.example/api2/CheckForUpdates?app=")]
+        public string UpdateAddress {
+            get {
+                return ((string)(this["UpdateAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://updates-stage.example/api2/CheckForStageUpdates?app=")]
+        public string UpdateStageAddress {
+            get {
+                return ((string)(this["UpdateStageAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://service.vendor.example/Vendor/Members/")]
+        public string MemberServiceAddress {
+            get {
+                return ((string)(this["MemberServiceAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://developer.melvavio.com/EvtaVex/Gallery/")]
+        public string AdServiceAddress {
+            get {
+                return ((string)(this["AdServiceAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://developer.banner-service.example/Gallery/")]
+        public string BannerServiceAddress {
+            get {
+                return ((string)(this["BannerServiceAddress"]));
+            }
+        }
     }
 }

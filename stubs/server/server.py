@@ -1,0 +1,113 @@
+#!/usr/bin/env python3
+"""Stand-in for the servers the program calls, listening on 127.0.0.1 only.
+
+It does the work of each call from what it holds and receives:
+- update check (/api2/CheckForUpdates and, for update.txt's "test", /api2/CheckForStageUpdates):
+  the latest version of the application named in the request, the address it serves that
+  version's installer from, and a description per language ("#section#" between languages,
+  "#sting#" between lines);
+- installer download (/installer/NAME): the file given with --installer;
+- member service (/Vendor/Members/...): REQUESTLOGIN hands out a new salt for the account,
+  LOGINCHECKWITHKEY checks SHA1(password + salt) against the accounts it holds and hands out a
+  token, WITHTOKEN gives the nickname of the token's account;
+- ad services (.../Gallery/DISPLAYBANNER and VIEWBANNER): count each report per region and image
+  group, for requests that carry an access key; .../Gallery/COUNTS lists the counts.
+
+Usage: server.py --port 8765 --latest 3.7.0 --account user@example.com:secret:Nick
+"""
+import argparse
+import hashlib
+import json
+import os
+import secrets
+from collections import Counter
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import parse_qs, urlparse
+
+
+def serve(args):
+    accounts = {}
+    for account in args.account:
+        email, password, nickname = account.split(':', 2)
+        accounts[email] = {'password': password, 'nickname': nickname}
+    salts, tokens, reports = {}, {}, Counter()
+    catalogue = {'CheckForUpdates': args.latest, 'CheckForStageUpdates': args.stage_latest}
+
+    class Handler(BaseHTTPRequestHandler):
+        def reply(self, body, content_type='application/json'):
+            data = body if isinstance(body, bytes) else (json.dumps(body) + '\n').encode()
+            self.send_response(200)
+            self.send_header('Content-Type', content_type)
+            self.send_header('Content-Length', str(len(data)))
+            self.end_headers()
+            self.wfile.write(data)
+
+        def do_GET(self):
+            url = urlparse(self.path)
+            query = {k: v[0] for k, v in parse_qs(url.query).items()}
+            parts = url.path.strip('/').split('/')
+            if parts[0] == 'api2' and len(parts) == 2 and parts[1] in catalogue:
+                app = query.get('app', '')
+                version = catalogue[parts[1]]
+                host = self.headers.get('Host')
+                description = '#section#'.join(
+                    '%s#sting#Version %s#sting#%s' % (language, version, text)
+                    for language, text in (('en-US', 'Improvements and fixes.'), ('zh-TW', '改進與修正。')))
+                return self.reply({app: {'latest_version': version,
+                                         'download_url': 'http://%s/installer/BraviTraSetup-%s.exe' % (host, version),
+                                         'fingerprint': hashlib.sha1(app.encode()).hexdigest(),
+                                         'description': description}})
+            if parts[0] == 'installer' and args.installer:
+                with open(args.installer, 'rb') as installer:
+                    return self.reply(installer.read(), 'application/octet-stream')
+            if parts[:2] == ['Vendor', 'Members'] and len(parts) >= 3:
+                return self.member(parts[2])
+            if 'Gallery' in parts[:2] and parts.index('Gallery') + 1 < len(parts):
+                call = parts[parts.index('Gallery') + 1]
+                if call == 'COUNTS':
+                    return self.reply({'%s/%s/%s' % k: n for k, n in reports.items()})
+                if not self.headers.get('key'):
+                    return self.reply({'retCode': 1, 'retMessage': 'no access key'})
+                reports[(call, query.get('region', ''), query.get('imageGroup', ''))] += 1
+                return self.reply({'retCode': 0, 'retMessage': 'counted'})
+            self.send_error(404)
+
+        def member(self, call):
+            email = self.headers.get('EMAIL', '')
+            if call == 'REQUESTLOGIN':
+                salts[email] = secrets.token_hex(8)
+                return self.reply({'retCode': '0', 'retMessage': salts[email]})
+            if call == 'LOGINCHECKWITHKEY':
+                account = accounts.get(email)
+                if account is None:
+                    return self.reply({'retCode': '1', 'retMessage': 'email is not exist'})
+                expected = hashlib.sha1((account['password'] + salts.pop(email, '')).encode()).hexdigest()
+                if self.headers.get('PASS', '') != expected:
+                    return self.reply({'retCode': '1', 'retMessage': 'password is not correct'})
+                token = secrets.token_hex(16)
+                tokens[token] = email
+                return self.reply({'retCode': '0', 'retMessage': token})
+            if call == 'WITHTOKEN':
+                token = self.headers.get('token', '')
+                if token not in tokens:
+                    return self.reply({'retCode': '2', 'retMessage': 'no available record', 'memberList': []})
+                return self.reply({'retCode': '0', 'retMessage': token,
+                                   'memberList': [{'nickname': accounts[tokens[token]]['nickname']}]})
+            self.send_error(404)
+
+        def log_message(self, format, *values):
+            pass
+
+    server = ThreadingHTTPServer(('127.0.0.1', args.port), Handler)
+    print('listening on 127.0.0.1:%d' % server.server_address[1], flush=True)
+    server.serve_forever()
+
+
+if __name__ == '__main__':
+    parser = argparse.ArgumentParser()
+    parser.add_argument('--port', type=int, default=8765)
+    parser.add_argument('--latest', default='3.6.9')
+    parser.add_argument('--stage-latest', default='3.6.9')
+    parser.add_argument('--account', action='append', default=[])
+    parser.add_argument('--installer')
+    serve(parser.parse_args())

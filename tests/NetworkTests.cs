@@ -1,0 +1,82 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+namespace BraviTra.Tests
+{
+    /// <summary>
+    /// The network jobs, against the stand-in server started on a free local port.
+    /// </summary>
+    public class NetworkTests : IDisposable
+    {
+        private Process server;
+
+        private string Start(string arguments)
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "stubs", "server", "server.py")))
+            {
+                folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            server = Process.Start(new ProcessStartInfo("python3", Path.Combine(folder, "stubs", "server", "server.py") + " --port 0 " + arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string address = "http://" + server.StandardOutput.ReadLine().Split(' ')[2] + "/";
+            Properties.Settings.Default["UpdateAddress"] = address + "api2/CheckForUpdates?app=";
+            Properties.Settings.Default["MemberServiceAddress"] = address + "Vendor/Members/";
+            return address;
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+            server.Dispose();
+        }
+
+        [Fact]
+        public void UpdateCheck_OffersOnlyANewerVersion()
+        {
+            Start("--latest 3.7.0");
+            string download = Update.Get_DownloadURL();
+            Assert.EndsWith("/installer/BraviTraSetup-3.7.0.exe", download);
+            Assert.Contains("#section#", Update.description);
+
+            server.Kill();
+            Start("--latest " + SoftWareInfo.version);
+            Assert.Null(Update.Get_DownloadURL());
+        }
+
+        [Fact]
+        public void Login_KeepsTheAccountOnlyWithTheRightPassword_AndLogoutClearsIt()
+        {
+            ScanWindowTests.FirstRun();
+            StringTable.GetString("en-US");
+            Start("--account user@example.com:secret:Nick");
+            using (Form_Login form = new Form_Login())
+            {
+                form.Show();
+                ((TextBox)ScanWindowTests.Field(form, "tBox_account")).Text = "user@example.com";
+                ((TextBox)ScanWindowTests.Field(form, "tBox_password")).Text = "wrong";
+                ScanWindowTests.Call(form, "btn_login_Click", null, EventArgs.Empty);
+                Assert.True(((Label)ScanWindowTests.Field(form, "lb_loginError")).Visible);
+                Assert.Equal("", Convert.ToString(Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "Account", null)));
+
+                ((TextBox)ScanWindowTests.Field(form, "tBox_password")).Text = "secret";
+                ScanWindowTests.Call(form, "btn_login_Click", null, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal("Nick", UserInfo.nickname);
+            Assert.Equal("user@example.com", Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "Account", null));
+            Assert.Equal("Nick", Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "nickname", null));
+
+            LoginUtil.logout_function();
+            Assert.Equal("", UserInfo.account);
+            Assert.Equal("", Convert.ToString(Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "token", null)));
+        }
+    }
+}
