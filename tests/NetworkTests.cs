@@ -29,6 +29,7 @@ namespace BraviTra.Tests
             string address = "http://" + server.StandardOutput.ReadLine().Split(' ')[2] + "/";
             Properties.Settings.Default["UpdateAddress"] = address + "api2/CheckForUpdates?app=";
             Properties.Settings.Default["MemberServiceAddress"] = address + "Vendor/Members/";
+            Properties.Settings.Default["AdServiceAddress"] = address + "EvtaVex/Gallery/";
             return address;
         }
 
@@ -77,6 +78,25 @@ namespace BraviTra.Tests
             LoginUtil.logout_function();
             Assert.Equal("", UserInfo.account);
             Assert.Equal("", Convert.ToString(Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "token", null)));
+        }
+    
+        [Fact]
+        public void BannerReport_IsCountedOnlyWithConsent()
+        {
+            ScanWindowTests.FirstRun();
+            StringTable.GetString("en-US");
+            string address = Start("");
+            using (Form_AD form = new Form_AD())
+            {
+                SoftWareInfo.AgreeGDPR = false;
+                Assert.False((bool)ScanWindowTests.Call(form, "Display_Banner", "us", 2, "key-1"));
+                SoftWareInfo.AgreeGDPR = true;
+                Assert.True((bool)ScanWindowTests.Call(form, "Display_Banner", "us", 2, "key-1"));
+                Assert.True((bool)ScanWindowTests.Call(form, "View_Banner", "us", 2, "key-1"));
+            }
+            string counts = new System.Net.WebClient().DownloadString(address + "EvtaVex/Gallery/COUNTS");
+            Assert.Contains("\"DISPLAYBANNER/us/2\": 1", counts);
+            Assert.Contains("\"VIEWBANNER/us/2\": 1", counts);
         }
     }
 }
