@@ -21,7 +21,8 @@ namespace BraviTra.Tests
             {
                 folder = Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar));
             }
-            server = Process.Start(new ProcessStartInfo("python3", Path.Combine(folder, "stubs", "server", "server.py") + " --port 0 " + arguments)
+            string installer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BraviTraSetup.exe");
+            server = Process.Start(new ProcessStartInfo("python3", Path.Combine(folder, "stubs", "server", "server.py") + " --port 0 --installer " + installer + " " + arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -40,12 +41,21 @@ namespace BraviTra.Tests
         }
 
         [Fact]
-        public void UpdateCheck_OffersOnlyANewerVersion()
+        public void UpdateCheck_OffersOnlyANewerVersion_AndDownloadsItsInstaller()
         {
             Start("--latest 3.7.0");
             string download = Update.Get_DownloadURL();
             Assert.EndsWith("/installer/BraviTraSetup-3.7.0.exe", download);
             Assert.Contains("#section#", Update.description);
+            string saved = Path.Combine(Path.GetTempPath(), "bravitra-setup-" + Guid.NewGuid().ToString("N") + ".exe");
+            using (Form_update form = new Form_update())
+            {
+                Label percent = new Label();
+                Assert.True((bool)ScanWindowTests.Call(form, "DownloadFile", download, saved, new ProgressBar(), percent));
+                Assert.Equal("100%", percent.Text);
+            }
+            Assert.Equal(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BraviTraSetup.exe")), File.ReadAllBytes(saved));
+            File.Delete(saved);
 
             server.Kill();
             Start("--latest " + SoftWareInfo.version);

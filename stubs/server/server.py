@@ -4,8 +4,8 @@
 It does the work of each call from what it holds and receives:
 - update check (/api2/CheckForUpdates and, for update.txt's "test", /api2/CheckForStageUpdates):
   the latest version of the application named in the request, the address it serves that
-  version's installer from, and a description per language ("#section#" between languages,
-  "#sting#" between lines);
+  version's installer from, and its description (a head, then zh-TW, zh-CN, ja-JP and English,
+  "#section#" between them and "#sting#" between lines);
 - installer download (/installer/NAME): the file given with --installer;
 - member service (/Vendor/Members/...): REQUESTLOGIN hands out a new salt for the account,
   LOGINCHECKWITHKEY checks SHA1(password + salt) against the accounts it holds and hands out a
@@ -50,9 +50,10 @@ def serve(args):
                 app = query.get('app', '')
                 version = catalogue[parts[1]]
                 host = self.headers.get('Host')
+                # A head section, then zh-TW, zh-CN, ja-JP and English, each led by its name.
                 description = '#section#'.join(
-                    '%s#sting#Version %s#sting#%s' % (language, version, text)
-                    for language, text in (('en-US', 'Improvements and fixes.'), ('zh-TW', '改進與修正。')))
+                    ['Version %s' % version] + ['%s#sting#Version %s#sting#%s' % (language, version, text) for language, text in (
+                        ('zh-TW', '改進與修正。'), ('zh-CN', '改进与修正。'), ('ja-JP', '改善と修正。'), ('en-US', 'Improvements and fixes.'))])
                 return self.reply({app: {'latest_version': version,
                                          'download_url': 'http://%s/installer/BraviTraSetup-%s.exe' % (host, version),
                                          'fingerprint': hashlib.sha1(app.encode()).hexdigest(),
