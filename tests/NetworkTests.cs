@@ -108,5 +108,35 @@ namespace BraviTra.Tests
             Assert.Contains("\"DISPLAYBANNER/us/2\": 1", counts);
             Assert.Contains("\"VIEWBANNER/us/2\": 1", counts);
         }
+    
+        [Fact]
+        public void BannerCatcher_FillsTheCachesTheBannerFormsShow()
+        {
+            string address = Start("");
+            string folder = Path.Combine(Path.GetTempPath(), "bravitra-catcher-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BannerCatcher.exe"), Path.Combine(folder, "BannerCatcher.exe"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Newtonsoft.Json.dll"), Path.Combine(folder, "Newtonsoft.Json.dll"));
+            File.WriteAllText(Path.Combine(folder, "BannerCatcher.exe.config"),
+                "<configuration><appSettings><add key=\"AdServiceAddress\" value=\"" + address + "EvtaVex/Gallery/\" /></appSettings></configuration>");
+            using (Process catcher = Process.Start(new ProcessStartInfo("mono", Path.Combine(folder, "BannerCatcher.exe")) { UseShellExecute = false }))
+            {
+                catcher.WaitForExit();
+                Assert.Equal(0, catcher.ExitCode);
+            }
+            Directory.Delete(folder, true);
+
+            ScanWindowTests.FirstRun();
+            StringTable.GetString("en-US");
+            using (Form_AD cover = new Form_AD())
+            using (Form_CycleBanner cycle = new Form_CycleBanner())
+            {
+                Assert.True((bool)ScanWindowTests.Call(cover, "Init_Banner", 0));
+                Assert.Equal(3, ((System.Collections.IList)ScanWindowTests.Field(cover, "BannerImages")).Count);
+                Assert.Equal(16, ((string)ScanWindowTests.Field(cover, "BannerAccessKey")).Length);
+                Assert.True((bool)ScanWindowTests.Call(cycle, "Init_Banner", 5));
+                Assert.Equal(3, ((System.Collections.IList)ScanWindowTests.Field(cycle, "BannerImages")).Count);
+            }
+        }
     }
 }

@@ -11,18 +11,32 @@ It does the work of each call from what it holds and receives:
   LOGINCHECKWITHKEY checks SHA1(password + salt) against the accounts it holds and hands out a
   token, WITHTOKEN gives the nickname of the token's account;
 - ad services (.../Gallery/DISPLAYBANNER and VIEWBANNER): count each report per region and image
-  group, for requests that carry an access key; .../Gallery/COUNTS lists the counts.
+  group, for requests that carry an access key; .../Gallery/COUNTS lists the counts;
+  .../Gallery/BANNERLIST gives a page's banners for a region and language, with the access key
+  their reports need, and /banner/NAME.png draws each banner's image.
 
 Usage: server.py --port 8765 --latest 3.7.0 --account user@example.com:secret:Nick
 """
 import argparse
 import hashlib
 import json
-import os
 import secrets
+import struct
+import zlib
 from collections import Counter
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlparse
+
+
+def banner_png(name, width=728, height=90):
+    """A banner image: a band of a colour taken from its name, lighter towards the bottom."""
+    r, g, b = hashlib.sha1(name.encode()).digest()[:3]
+    rows = b''.join(b'\0' + bytes((min(255, r + y), min(255, g + y), min(255, b + y))) * width for y in range(height))
+
+    def chunk(kind, data):
+        return struct.pack('>I', len(data)) + kind + data + struct.pack('>I', zlib.crc32(kind + data) & 0xffffffff)
+    return (b'\x89PNG\r\n\x1a\n' + chunk(b'IHDR', struct.pack('>IIBBBBB', width, height, 8, 2, 0, 0, 0))
+            + chunk(b'IDAT', zlib.compress(rows)) + chunk(b'IEND', b''))
 
 
 def serve(args):
@@ -63,8 +77,18 @@ def serve(args):
                     return self.reply(installer.read(), 'application/octet-stream')
             if parts[:2] == ['Vendor', 'Members'] and len(parts) >= 3:
                 return self.member(parts[2])
+            if parts[0] == 'banner' and len(parts) == 2:
+                return self.reply(banner_png(parts[1]), 'image/png')
             if 'Gallery' in parts[:2] and parts.index('Gallery') + 1 < len(parts):
                 call = parts[parts.index('Gallery') + 1]
+                if call == 'BANNERLIST':
+                    host = self.headers.get('Host')
+                    name = '%s_%s_%s' % (query.get('page', 'cover'), query.get('region', ''), query.get('targetlang', ''))
+                    return self.reply({'retCode': 0, 'AccessKey': hashlib.sha1(name.encode()).hexdigest()[:16],
+                                       'banners': [{'image': 'http://%s/banner/%s_%d.png' % (host, name, group),
+                                                    'link': 'http://%s/page/%s_%d' % (host, name, group),
+                                                    'start': '2020-01-01 00:00:00', 'end': '2099-12-31 23:59:59', 'group': group}
+                                                   for group in (1, 2, 3)]})
                 if call == 'COUNTS':
                     return self.reply({'%s/%s/%s' % k: n for k, n in reports.items()})
                 if not self.headers.get('key'):
