@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BraviTra.Tests
@@ -47,6 +48,32 @@ namespace BraviTra.Tests
 
             Assert.NotNull(Properties.Resources.btn_start);
             Assert.NotNull(Properties.Resources.startscan);
+        }
+
+        [Fact]
+        public void LanguageMenu_ShowsEachLanguagesTexts_AndAnUnlistedCodeGivesEnglish()
+        {
+            ScanWindowTests.FirstRun();
+            using (Form_Scan form = new Form_Scan())
+            {
+                Label choice = (Label)ScanWindowTests.Field(form, "lb_language1");
+                Button start = (Button)ScanWindowTests.Field(form, "btn_start");
+                string[] languages = { "Deutsch" };
+                string[] seen = new string[languages.Length];
+                for (int i = 0; i < languages.Length; i++)
+                {
+                    choice.Text = languages[i];
+                    ScanWindowTests.Call(form, "lb_language_Click", choice, EventArgs.Empty);
+                    Assert.Equal(languages[i], StringTable.lb_languages);
+                    seen[i] = start.Text;
+                }
+                Assert.Equal("Scan starten", seen[0]);
+                Assert.Equal(languages.Length, seen.Concat(new[] { "Start scan" }).Distinct().Count() - 1);
+
+                ScanWindowTests.Call(form, "Set_Text", "pt-BR");
+                Assert.Equal("Start scan", start.Text);
+                Assert.Equal("English", StringTable.lb_languages);
+            }
         }
     }
 }
