@@ -58,7 +58,7 @@ namespace BraviTra.Tests
             {
                 Label choice = (Label)ScanWindowTests.Field(form, "lb_language1");
                 Button start = (Button)ScanWindowTests.Field(form, "btn_start");
-                string[] languages = { "Deutsch" };
+                string[] languages = { "繁體中文", "簡体中文", "日本語", "한국어", "Español", "Italiano", "Français", "Deutsch", "Русский", "Português" };
                 string[] seen = new string[languages.Length];
                 for (int i = 0; i < languages.Length; i++)
                 {
@@ -67,7 +67,7 @@ namespace BraviTra.Tests
                     Assert.Equal(languages[i], StringTable.lb_languages);
                     seen[i] = start.Text;
                 }
-                Assert.Equal("Scan starten", seen[0]);
+                Assert.Equal("Scan starten", seen[7]);
                 Assert.Equal(languages.Length, seen.Concat(new[] { "Start scan" }).Distinct().Count() - 1);
 
                 ScanWindowTests.Call(form, "Set_Text", "pt-BR");
