@@ -293,6 +293,7 @@ namespace BraviTra
             btn_default.Text = StringTable.btn_default;
             lb_chpw.Text = StringTable.lb_chpw;
             lb_logout.Text = StringTable.lb_logout;
+            Check_Login();
 
             str_close = StringTable.lb_too_close;
             str_far = StringTable.lb_too_far;
