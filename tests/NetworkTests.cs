@@ -89,7 +89,7 @@ namespace BraviTra.Tests
             Assert.Equal("", UserInfo.account);
             Assert.Equal("", Convert.ToString(Registry.GetValue(@"HKEY_CURRENT_USER\BraviTra\xyzsetting", "token", null)));
         }
-    
+
         [Fact]
         public void BannerReport_IsCountedOnlyWithConsent()
         {
@@ -108,7 +108,7 @@ namespace BraviTra.Tests
             Assert.Contains("\"DISPLAYBANNER/us/2\": 1", counts);
             Assert.Contains("\"VIEWBANNER/us/2\": 1", counts);
         }
-    
+
         [Fact]
         public void BannerCatcher_FillsTheCachesTheBannerFormsShow()
         {

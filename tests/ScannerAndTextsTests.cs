@@ -68,7 +68,8 @@ namespace BraviTra.Tests
                     seen[i] = start.Text;
                 }
                 Assert.Equal("Scan starten", seen[7]);
-                Assert.Equal(languages.Length, seen.Concat(new[] { "Start scan" }).Distinct().Count() - 1);
+                Assert.Equal(languages.Length, seen.Distinct().Count());
+                Assert.DoesNotContain("Start scan", seen);
 
                 ScanWindowTests.Call(form, "Set_Text", "pt-BR");
                 Assert.Equal("Start scan", start.Text);
