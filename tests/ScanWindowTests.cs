@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -37,10 +38,15 @@ namespace BraviTra.Tests
         }
 
         /// <summary>
-        /// Runs Form_Logo's settings step as on the first start.
+        /// Runs what the program's start does before its windows open, getscale.exe, then
+        /// Form_Logo's settings step as on the first start.
         /// </summary>
         internal static void FirstRun()
         {
+            using (Process getscale = Process.Start("getscale.exe"))
+            {
+                getscale.WaitForExit();
+            }
             Registry.CurrentUser.DeleteSubKeyTree("BraviTra", false);
             using (Form_Logo logo = new Form_Logo())
             {
