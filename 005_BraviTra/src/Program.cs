@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
@@ -19,7 +18,7 @@ namespace BraviTra
 
             // The count includes this process, so more than one means a copy with the same name is
             // already running, and this one quits silently.
-            if (System.Diagnostics.Process.GetProcesses().Count(p => p.ProcessName == thisprocessname) > 1)  //only allow executing one program
+            if (System.Diagnostics.Process.GetProcessesByName(thisprocessname).Length > 1)  //only allow executing one program
                 return;
 
             // SetProcessDPIAware exists from Windows Vista (major version 6) on.
