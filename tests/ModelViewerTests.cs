@@ -109,12 +109,23 @@ namespace BraviTra.Tests
             Click("btn_MarkerDelete_Click");
             Call("Measure_Point", new System.Drawing.Point(view.Width / 2 + 100, view.Height / 2));
             Assert.Single(Field<DrawGL>("drawGL").picking.pickingVCList);
-            Click("btn_MarkerRemove_Click");
+            // Removing the markers, by their button or by another measure, redraws the view.
+            int paints = 0;
+            view.Paint += (sender, e) => paints++;
+            Func<string, bool> repaints = handler =>
+            {
+                Application.DoEvents();
+                paints = 0;
+                Click(handler);
+                Application.DoEvents();
+                return paints > 0;
+            };
+            Assert.True(repaints("btn_MarkerRemove_Click"));
             Assert.Empty(Field<DrawGL>("drawGL").picking.pickingVCList);
 
             // The perimeter through three points at mid-height on three sides is the square around
             // the cube, 4 * 2 in its own units.
-            Click("btn_MeasurePerimeter_Click");
+            Assert.True(repaints("btn_MeasurePerimeter_Click"));
             DrawGL drawGL = Field<DrawGL>("drawGL");
             ModelMesh mesh = Field<ModelMesh>("mesh");
             int perimeter = (int)Measurement.MeasurementType.DIAMETER;

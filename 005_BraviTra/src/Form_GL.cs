@@ -320,6 +320,7 @@ namespace BraviTra
             measurementMode = mode;
             deleteMarker = false;
             Show_Measure(-1);
+            glControl.Invalidate();
         }
 
         private void btn_MarkerAdd_Click(object sender, EventArgs e)
@@ -336,6 +337,7 @@ namespace BraviTra
         {
             drawGL.unpick(3);
             Show_Measure(-1);
+            glControl.Invalidate();
         }
 
         /// <summary>
