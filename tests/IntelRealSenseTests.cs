@@ -58,10 +58,14 @@ namespace BraviTra.Tests
                 Assert.Equal(new[] { "first 640", "second 480" }, calls);
 
                 reader.SampleArrived -= first;
+                manager.AcquireFrame(true);
+                manager.ReleaseFrame();
+                Assert.Equal(new[] { "first 640", "second 480", "second 480" }, calls);
+
                 reader.SampleArrived -= second;
                 manager.AcquireFrame(true);
                 manager.ReleaseFrame();
-                Assert.Equal(2, calls.Count);
+                Assert.Equal(3, calls.Count);
             }
         }
 

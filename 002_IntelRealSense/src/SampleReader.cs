@@ -157,8 +157,8 @@ namespace Intel.RealSense
             {
                 onSampleArrived -= value;       /* remove from the list */
 
-                /* if non-null, remove from the native event */
-                if (value != null) RemoveListenerINT(new OnSampleArrivedDIRDelegate(OnSampleArrivedHandler));
+                /* if non-null and no subscriber is left, remove from the native event */
+                if (value != null && onSampleArrived == null) RemoveListenerINT(new OnSampleArrivedDIRDelegate(OnSampleArrivedHandler));
             }
         }
 

@@ -175,7 +175,9 @@ namespace ShadowLabel
                 offscreenMatrix.Translate((float)(shadowDepth * Math.Cos(radians)), (float)(shadowDepth * Math.Sin(radians)));
 
                 offscreenGraphics.Transform = offscreenMatrix;
-                offscreenGraphics.DrawString(this.Text, this.Font, new SolidBrush(Color.FromArgb(opacity, color)), rText1, sf);
+                offscreenMatrix.Dispose();
+                using (SolidBrush shadowBrush = new SolidBrush(Color.FromArgb(opacity, color)))
+                    offscreenGraphics.DrawString(this.Text, this.Font, shadowBrush, rText1, sf);
             } // Dispose of Graphics
             
             // now draw to form
@@ -188,12 +190,15 @@ namespace ShadowLabel
             // Stretches the reduced bitmap back up by the softness factor. Bicubic interpolation
             // smears the enlarged pixels, and that smear is the blur.
             grfx.DrawImage(shadowBitmap, rText2, 0, 0, shadowBitmap.Width, shadowBitmap.Height, GraphicsUnit.Pixel);
+            shadowBitmap.Dispose();
 
             // now the text itself, switch to better quality for this
 
             grfx.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
             // Drawn after the shadow so the sharp text sits on top of the blurred copy.
-            grfx.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), rText2, sf);
+            using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                grfx.DrawString(this.Text, this.Font, textBrush, rText2, sf);
+            sf.Dispose();
         }
         # region Component Designer generated code
 
