@@ -102,6 +102,13 @@ namespace BraviTra.Tests
             Assert.True(textured.TextureUsing);
             Assert.Equal(4, textured.texture.Width);
             Assert.Equal(1f, textured.textCoor[2]);
+
+            // A malformed number fails the read; a face past the vertex list fails the conversion.
+            ModelMesh malformed = new ModelMesh { ModelInfo = new FileInfo(Write("malformed.obj", "v 0 0 x\nv 1 0 0\nv 0 1 0\nf 1 2 3\n")) };
+            Assert.False(new ModelReader().Load_Model(malformed.ModelInfo.FullName, ref malformed));
+            ModelMesh beyond = new ModelMesh { ModelInfo = new FileInfo(Write("beyond.obj", "v 0 0 0\nv 1 0 0\nv 0 1 0\nf 1 2 4\n")) };
+            Assert.True(new ModelReader().Load_Model(beyond.ModelInfo.FullName, ref beyond));
+            Assert.False(beyond.dataConvert());
         }
 
         [Fact]
@@ -127,6 +134,13 @@ namespace BraviTra.Tests
             Assert.Equal(4, fromAscii.vertices.Count);
             Assert.Equal(2, fromAscii.faces.Count);
             Assert.Equal(new[] { 1, 3, 2 }, new[] { fromAscii.faces[1].v1, fromAscii.faces[1].v2, fromAscii.faces[1].v3 });
+            // Each vertex holds the sum of its facets' normals, as the binary reader gives them.
+            Assert.Equal(new[] { 1.0, 2.0, 2.0, 1.0 }, fromAscii.vertices.Select(v => (double)v.nZ));
+
+            // The file given is read, whatever model is on display.
+            ModelMesh other = new ModelMesh { ModelInfo = new FileInfo(binary) };
+            Assert.True(new ModelReader().Load_Model(binary, ref other));
+            Assert.Single(other.faces);
         }
 
         [Fact]
@@ -155,6 +169,42 @@ namespace BraviTra.Tests
             Assert.Equal(2, fromBinary.faces[0].v3);
             Assert.Equal(1.0, fromBinary.vertices[0].r, 6);
             Assert.Equal(3f, fromBinary.bbox.MaxD / (float)fromBinary.scale, 4);
+
+            // The file given is read, whatever model is on display.
+            ModelMesh other = new ModelMesh { ModelInfo = new FileInfo(Path.Combine(folder, "ascii.ply")) };
+            Assert.True(new ModelReader().Load_Model(other.ModelInfo.FullName, ref other));
+            Assert.Single(other.faces);
+
+            // A header whose lines end in CR LF.
+            string crlf = Path.Combine(folder, "crlf.ply");
+            byte[] body = File.ReadAllBytes(binary).Skip(string.Format(header, "binary_little_endian").Length).ToArray();
+            File.WriteAllBytes(crlf, Encoding.ASCII.GetBytes(string.Format(header, "binary_little_endian").Replace("\n", "\r\n")).Concat(body).ToArray());
+            ModelMesh fromCrlf = Load(crlf);
+            Assert.Equal(3f, fromCrlf.bbox.MaxD / (float)fromCrlf.scale, 4);
+
+            // Textured records, with the texture beside the file and without it.
+            const string textured = "ply\nformat binary_little_endian 1.0\ncomment TextureFile skin.png\nelement vertex 3\nproperty float x\nproperty float y\nproperty float z\nproperty float blue\nproperty float green\nproperty float red\nelement face 1\nproperty list uchar int vertex_indices\nproperty list uchar float texcoord\nend_header\n";
+            foreach (string name in new[] { "with", "without" })
+            {
+                string path = Path.Combine(folder, name, "textured.ply");
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                if (name == "with")
+                    using (Bitmap texture = new Bitmap(4, 4)) texture.Save(Path.Combine(folder, name, "skin.png"));
+                using (BinaryWriter wr = new BinaryWriter(File.Create(path)))
+                {
+                    wr.Write(Encoding.ASCII.GetBytes(textured));
+                    foreach (float f in new float[] { 0, 0, 0, 0, 0, 255, 3, 0, 0, 0, 0, 255, 0, 1, 0, 0, 0, 255 }) wr.Write(f);
+                    wr.Write((byte)3);
+                    wr.Write(0); wr.Write(1); wr.Write(2);
+                    wr.Write((byte)6);
+                    foreach (float f in new float[] { 0, 0, 1, 0, 0, 1 }) wr.Write(f);
+                }
+                ModelMesh mesh = Load(path);
+                Assert.Equal(name == "with", mesh.TextureUsing);
+                Assert.Equal(new[] { 0, 1, 2 }, new[] { mesh.faces[0].v1, mesh.faces[0].v2, mesh.faces[0].v3 });
+                Assert.Equal(new Vector2(1, 0), mesh.textureUV[1]);
+                Assert.Equal(3f, mesh.bbox.MaxD / (float)mesh.scale, 4);
+            }
         }
 
         [Fact]
@@ -172,6 +222,7 @@ namespace BraviTra.Tests
                 Assert.Equal(12, back.faces.Count);
                 Assert.Equal(2f, back.bbox.MaxD / (float)back.scale, 3);
             }
+            Assert.False(new ModelWriter().Create_Model(Path.Combine(folder, "missing", "saved.obj"), cube, 1));
         }
 
         [Fact]
@@ -207,6 +258,33 @@ namespace BraviTra.Tests
             Assert.Equal(whole, sphere.indices.Count);
             Assert.True(sphere.redo_Process());
             Assert.Equal(cut, sphere.indices.Count);
+        }
+
+        [Fact]
+        public void Cut_OfATexturedFaceByTwoPlanesMeetingInIt_InterpolatesTheUVs()
+        {
+            using (Bitmap texture = new Bitmap(4, 4))
+            {
+                texture.Save(Path.Combine(folder, "skin.png"));
+            }
+            Write("flat.mtl", "newmtl skin\nmap_Kd skin.png\n");
+            // One face of 5 by 5 once loaded, whose UV is its position divided by 5.
+            ModelMesh flat = Load(Write("flat.obj", "mtllib flat.mtl\nv 0 0 0\nv 4 0 0\nv 0 4 0\nvt 0 0\nvt 1 0\nvt 0 1\nusemtl skin\nf 1/1 2/2 3/3\n"));
+            Selection selection = new Selection();
+            // The planes x = 1 and y = 1, which meet at (1, 1) inside the face.
+            selection.boundSurfaceAddItem(new Vector3d(1, 1, 0), new Vector3d(1, 0, 0), new Vector3d(1, 0, 1));
+            selection.boundSurfaceAddItem(new Vector3d(1, 1, 1), new Vector3d(1, 1, 0), new Vector3d(2, 1, 0));
+
+            selection.select_Process(ref flat);
+            flat.pre_remove_selected_indices(ref selection);
+            flat.remove_selected_indices(ref selection, false);
+
+            Assert.NotEmpty(flat.indices);
+            Assert.All(flat.indices, i =>
+            {
+                Assert.Equal(flat.verticesData[(int)i * 3] / 5, flat.textCoor[(int)i * 2], 4);
+                Assert.Equal(flat.verticesData[(int)i * 3 + 1] / 5, flat.textCoor[(int)i * 2 + 1], 4);
+            });
         }
 
         [Fact]
@@ -248,6 +326,16 @@ namespace BraviTra.Tests
 
             Assert.Equal(1.0, measured, 6);
             Assert.Equal(2.5, picking.pickingVCList[1].Z, 6);
+
+            // A flag deleted once is not deleted again without a new selection.
+            picking.pickingRay = new System.Collections.Generic.List<Vector3d> { new Vector3d(1.3, 0.2, 10), picking.flagPair[3] };
+            Assert.True(picking.check_picking_flag());
+            Assert.Equal(0, picking.delete_picking_flag(ref cube, distance));
+            Assert.Equal(-1, picking.delete_picking_flag(ref cube, distance));
+            Assert.Single(picking.pickingVCList);
+
+            // Two parallel directions whose unit dot product rounds past 1 are 0 apart.
+            Assert.Equal(0, new Geometry().geo_VectorAngle(Vector3d.Zero, new Vector3d(0.1, 1.1, 0.1), Vector3d.Zero, new Vector3d(0.1, 1.1, 0.1) * 7));
         }
     }
 }

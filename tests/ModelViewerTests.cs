@@ -139,6 +139,9 @@ namespace BraviTra.Tests
             }
             Call("Show_Measure", measured);
             Assert.Equal(StringTable.lb_MeasurePerimeter + " : 8.00", value.Text);
+            // A click beside the model measures the same three points again.
+            drawGL.picking.pickingRay = new[] { new Vector3d(-10, 5, 0), new Vector3d(-9, 5, 0) }.ToList();
+            Assert.Equal(measured, drawGL.pick(0, 0, ref mesh, perimeter), 6);
         }
 
         [Fact]

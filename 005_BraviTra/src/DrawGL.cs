@@ -624,8 +624,9 @@ namespace BraviTra
         /// </summary>
         public void vbo_updateBuffer(ref ModelMesh mesh)
         {
-            // GL ignores buffer name 0, so this does nothing when no texture buffer was ever
+            // GL ignores buffer and texture name 0, so these do nothing when no texture was ever
             // created.
+            GLNKG.Graphics.OpenGL.GL.DeleteTexture(Current_textureID);
             GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_textureId);
             GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_colorId);
             GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_vertexId);

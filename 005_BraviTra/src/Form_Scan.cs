@@ -344,7 +344,7 @@ namespace BraviTra
                                     str_index = 7;
                                     SetBitmap(img_scan);
                                     str_index = 8;
-                                    img_scan.Dispose();                                    
+                                    if (img_scan != null) { img_scan.Dispose(); }
 
                                     // Wait until user hit the "Scan" button
                                     if (scan_start)
@@ -461,6 +461,7 @@ namespace BraviTra
                 {
                     Console.WriteLine("Error : Catch in DoWork While, CatchSegment = " + str_index);
                     Functions.Edit_Log(exAll.Message);
+                    RS_result = Status.STATUS_EXEC_ABORTED;
                 }
                 timer_Timeout.Stop();
                 sw.Stop();
@@ -526,13 +527,15 @@ namespace BraviTra
                                         // branch.
                                         SoftWareInfo.ImportModelMode = true;
                                         model.bbox.getCenter();
-                                        model.dataConvert();
+                                        bool converted = model.dataConvert();
                                         model.bbox.GetSize(model.scale);
 
                                         ModelPath = Path.Combine(ModelFolderPath, "MeshResultReSave.obj");
                                         ModelWriter modeloutput = new ModelWriter();
-                                        modeloutput.Create_Model(ModelPath, model, 1);
-                                        SoftWareInfo.DisplayModelPath = ModelPath;
+                                        // A model that fails to convert or to save is reported as
+                                        // a failed stop below.
+                                        if (converted && modeloutput.Create_Model(ModelPath, model, 1))
+                                            SoftWareInfo.DisplayModelPath = ModelPath;
 
                                         SoftWareInfo.ImportModelMode = false;
                                     }

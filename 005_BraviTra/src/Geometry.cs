@@ -131,8 +131,8 @@ namespace BraviTra
             double dot;
             Vector3d.Dot(ref v1, ref v2, out dot);
 
-            // 求夾角
-            return Math.Acos(dot);
+            // 求夾角; rounding can put the dot of two parallel unit vectors just past 1 or -1
+            return Math.Acos(Math.Max(-1.0, Math.Min(1.0, dot)));
         }
 
     }

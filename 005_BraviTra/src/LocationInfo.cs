@@ -212,7 +212,7 @@ namespace BraviTra
                         geoApiData = googleResult["data"].ToString();
                     }
 
-                    using (StreamWriter streamWriter = new StreamWriter("test.txt"))
+                    using (StreamWriter streamWriter = new StreamWriter(Path.Combine(Path.GetDirectoryName(path), "test.txt")))
                     {
                         streamWriter.WriteLine(geoApiData);
                     }

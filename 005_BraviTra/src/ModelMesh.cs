@@ -73,7 +73,7 @@ namespace BraviTra {
 
         }
         //模型数据转换
-        public void dataConvert() {
+        public bool dataConvert() {
             try {
                 // The model is scaled so that its largest box dimension becomes 5. MaxD = 20 gives
                 // scale 0.25. A MaxD of 0 makes scale infinite.
@@ -198,13 +198,14 @@ namespace BraviTra {
                 // The freshly loaded mesh becomes undo entry 0.
                 add_to_undo_Buffer(this.indices);
 
-
+                return true;
 
             } catch {
                 // Any failure, such as an unreadable texture file or a face index past the vertex
-                // list, is swallowed. The buffers may then be partly filled, and no undo entry is
+                // list, gives false. The buffers may then be partly filled, and no undo entry is
                 // pushed.
                 Console.WriteLine();
+                return false;
             }
 
 
@@ -489,6 +490,7 @@ namespace BraviTra {
                         triPointSet_tem.Add(crossPoint);
                         triPointSet_tem.Add(pointPlaneCut[0]);
                         triPointSet_tem.Add(pointPlaneCut[1]);
+                        if (TextureUsing) cutFace_crossUV(FIndex, triPointSet_tem, triPointSetUV_tem);
                         cutFace_phase_2(FIndex, ref triPointSet_tem, ref triPointSetUV_tem);
 
                         break;
@@ -502,6 +504,7 @@ namespace BraviTra {
                         triPointSet_tem.Add(face_Temp[0]);
                         triPointSet_tem.Add(pointPlaneCut[0]);
 
+                        if (TextureUsing) cutFace_crossUV(FIndex, triPointSet_tem, triPointSetUV_tem);
                         cutFace_phase_2(FIndex, ref triPointSet_tem, ref triPointSetUV_tem);
 
                         break;
@@ -527,6 +530,7 @@ namespace BraviTra {
                         triPointSet_tem.Add(face_Temp[1]);
                         triPointSet_tem.Add(pointPlaneCut[0]);
 
+                        if (TextureUsing) cutFace_crossUV(FIndex, triPointSet_tem, triPointSetUV_tem);
                         cutFace_phase_2(FIndex, ref triPointSet_tem, ref triPointSetUV_tem);
 
                         break;
@@ -566,6 +570,7 @@ namespace BraviTra {
                         triPointSet_tem.Add(face_Temp[(k + 2) % 3]);
                         triPointSet_tem.Add(pointPlaneCut[0]);
 
+                        if (TextureUsing) cutFace_crossUV(FIndex, triPointSet_tem, triPointSetUV_tem);
                         cutFace_phase_2(FIndex, ref triPointSet_tem, ref triPointSetUV_tem);
 
                         break;
@@ -762,6 +767,26 @@ namespace BraviTra {
         /// <summary>
         /// Writes cut pieces for face FIndex. An empty point list leaves the face untouched.
         /// </summary>
+        /// <summary>
+        /// Appends the UV of each point of a face crossed by two planes, interpolated from the
+        /// face's corners by the point's barycentric weights.
+        /// </summary>
+        void cutFace_crossUV(int FIndex, List<Vector3d> triPointSet, List<Vector2> triPointSetUV) {
+            Vector3d[] p = new Vector3d[3];
+            Vector2[] uv = new Vector2[3];
+            for (int j = 0; j < 3; j++) {
+                int v = (int)indices_PreCut[FIndex * 3 + j];
+                p[j] = new Vector3d(verticesData[v * 3], verticesData[v * 3 + 1], verticesData[v * 3 + 2]);
+                uv[j] = new Vector2(textCoor[v * 2], textCoor[v * 2 + 1]);
+            }
+            Vector3d n = Vector3d.Cross(p[1] - p[0], p[2] - p[0]);
+            foreach (Vector3d q in triPointSet) {
+                float w0 = (float)(Vector3d.Dot(Vector3d.Cross(p[2] - p[1], q - p[1]), n) / n.LengthSquared);
+                float w1 = (float)(Vector3d.Dot(Vector3d.Cross(p[0] - p[2], q - p[2]), n) / n.LengthSquared);
+                triPointSetUV.Add(uv[0] * w0 + uv[1] * w1 + uv[2] * (1 - w0 - w1));
+            }
+        }
+
         void cutFace_phase_2(int FIndex,ref List<Vector3d> triPointSet,ref List<Vector2> triPointSetUV) {
 
             //加入三角面片顶点
@@ -989,8 +1014,8 @@ namespace BraviTra {
                             sides.Sort();
 
                             listLength--;
-                            //重置次循环条件
-                            j = 0;
+                            //重置次循环条件: the loop's j++ then starts again at the shortest ear
+                            j = -1;
                         }
                     }
                 }

@@ -40,8 +40,7 @@ namespace BraviTra {
             try
             {
                 // Mode 1 writes OBJ, 2 binary STL, 3 PLY and 4 FBX. Any other value writes
-                // nothing. The result is true in every case; a failed write only shows on the
-                // console.
+                // nothing. A failed write shows on the console and gives false.
                 switch (mode) {
                     case 1:
                         OBJ_Writer(path, mesh);
@@ -53,12 +52,12 @@ namespace BraviTra {
                         PLY_Writer(path, mesh);
                         break;
                     case 4:
-                        FBX_Writer(path, mesh);
-                        break;
+                        return FBX_Writer(path, mesh);
                 }
             }
             catch (Exception ex) {
                 Console.WriteLine(ex.Message);
+                return false;
             }
             return true;
         }
@@ -95,9 +94,8 @@ namespace BraviTra {
                     // The texture name is passed bare, so the converter's reference resolves in
                     // the FBX folder. The next line copies the texture there under that same name.
                     Functions.FBX_Converter(path_temp_obj, path_obj, 4, Path.GetFileNameWithoutExtension(path_obj) + mesh.TextureInfo.Extension);
-                    // File.Copy does not overwrite. An existing file at the target makes the
-                    // method return false even though the FBX is already written.
-                    File.Copy(mesh.TextureInfo.FullName, path_texture);
+                    // A texture left by an earlier export to the same path is overwritten.
+                    File.Copy(mesh.TextureInfo.FullName, path_texture, true);
                 }
                 else {
                     Functions.FBX_Converter(path_temp_obj, path_obj, 4, "");

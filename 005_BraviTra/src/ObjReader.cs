@@ -26,9 +26,7 @@ namespace BraviTra {
             // write by index. The bounding box is reset so it covers only this file's vertices.
             try {
                 mesh.bbox = new BBox();
-                OBJ_PreCount(path, ref mesh);
-                OBJ_ParseLine(path, ref mesh);
-                return true;
+                return OBJ_PreCount(path, ref mesh) && OBJ_ParseLine(path, ref mesh);
             }
             catch (Exception ex) {
                 return false;
@@ -197,7 +195,7 @@ namespace BraviTra {
                                     // An empty texture field, as in "5//2", leaves -1.
                                     textIndex[i] = faceIndex[1].Length == 0 ? -1 : (int.Parse(faceIndex[1]) - 1);
                                 }
-                                else if (faceIndex.Length > 2) {
+                                if (faceIndex.Length > 2) {
                                     normalIndex[i] = faceIndex[2].Length == 0 ? -1 : (int.Parse(faceIndex[2]) - 1);
                                 }
                             }
@@ -235,11 +233,10 @@ namespace BraviTra {
                 //終了
                 sr.Close();
 
-                // This runs after all data is stored, so an exception here changes only the return
-                // value.
+                // A model without a material library or texture has no file to name.
                 Console.WriteLine("model : " + mesh.ModelInfo.FullName);
-                Console.WriteLine("mtl : " + mesh.MaterialInfo.FullName);
-                Console.WriteLine("Texture : " + mesh.TextureInfo.FullName);
+                Console.WriteLine("mtl : " + mesh.MaterialInfo?.FullName);
+                Console.WriteLine("Texture : " + mesh.TextureInfo?.FullName);
 
                 return true;
             }
@@ -301,6 +298,7 @@ namespace BraviTra {
                             break;
                     }
                 }
+                sr.Close();
 
                 // Returns true, and sets TextureUsing, only when the texture file exists.
                 if (mesh.TextureInfo.Exists) {

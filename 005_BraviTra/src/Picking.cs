@@ -283,6 +283,7 @@ namespace BraviTra
                 // into the same index. The second call therefore removes that end point.
                 flagPair.RemoveAt(selectedFlag * 2);
                 flagPair.RemoveAt(selectedFlag * 2);
+                selectedFlag = -1;
                 // The circle grouping is discarded so the next three-point measurement rebuilds it
                 // from the remaining picks.
                 if (measurementMode == (int)Measurement.MeasurementType.DIAMETER)
@@ -291,6 +292,7 @@ namespace BraviTra
                     pickingCircleID = new List<int>();
                     circleGroup = new List<List<Vector3d>>();
                     circleGroupID = new List<List<int>>();
+                    circleGroupVC = new List<List<Vector3d>>();
                     mainCircleGroupNum = new List<int>();
                     groupNum = 0;
                     picking_circle_hash = new Dictionary<Vector3, int>();
@@ -302,6 +304,16 @@ namespace BraviTra
 
         public double circle_picking(ref ModelMesh mesh)
         {
+            // Every measurement groups the cross-section afresh, also when the same three picks
+            // are measured again after a click that adds no pick.
+            pickingCircle = new List<Vector3d>();
+            pickingCircleID = new List<int>();
+            circleGroup = new List<List<Vector3d>>();
+            circleGroupID = new List<List<int>>();
+            circleGroupVC = new List<List<Vector3d>>();
+            mainCircleGroupNum = new List<int>();
+            groupNum = 0;
+            picking_circle_hash = new Dictionary<Vector3, int>();
             List<int> tempID = new List<int>();
             List<Vector3d> tempVC = new List<Vector3d>();
             Vector3d p1 = pickingVCList[pickingVCList.Count - 3],
@@ -411,8 +423,7 @@ namespace BraviTra
                 pickingCircle.Add(v2);
             }
 
-            // The i*2 indexing assumes pickingCircle held no segments on entry. Delete in DIAMETER
-            // mode and unpick both reset it before a new three-point set is measured.
+            // The i*2 indexing relies on pickingCircle holding no segments on entry, as reset above.
             for (int i = 0; i < tempID.Count; i++)
             {
                 // Endpoints are compared after the cast to single-precision Vector3. Two segments
@@ -461,6 +472,7 @@ namespace BraviTra
                     {
                         circleGroup[key1].AddRange(circleGroup[key2]);
                         circleGroupID[key1].AddRange(circleGroupID[key2]);
+                        circleGroupVC[key1].AddRange(circleGroupVC[key2]);
                         for (int j = 0; j < circleGroup[key2].Count; j++)
                         {
                             picking_circle_hash[(Vector3)circleGroup[key2][j]] = key1;
@@ -493,6 +505,7 @@ namespace BraviTra
                     {
                         circleGroup[key2].AddRange(circleGroup[key1]);
                         circleGroupID[key2].AddRange(circleGroupID[key1]);
+                        circleGroupVC[key2].AddRange(circleGroupVC[key1]);
                         for (int j = 0; j < circleGroup[key1].Count; j++)
                         {
                             picking_circle_hash[(Vector3)circleGroup[key1][j]] = key2;
@@ -623,6 +636,7 @@ namespace BraviTra
                             pickingCircleID = new List<int>();
                             circleGroup = new List<List<Vector3d>>();
                             circleGroupID = new List<List<int>>();
+                            circleGroupVC = new List<List<Vector3d>>();
                             mainCircleGroupNum = new List<int>();
                             groupNum = 0;
                             picking_circle_hash = new Dictionary<Vector3, int>();
@@ -636,6 +650,7 @@ namespace BraviTra
                         pickingCircleID = new List<int>();
                         circleGroup = new List<List<Vector3d>>();
                         circleGroupID = new List<List<int>>();
+                        circleGroupVC = new List<List<Vector3d>>();
                         mainCircleGroupNum = new List<int>();
                         groupNum = 0;
                         picking_circle_hash = new Dictionary<Vector3, int>();

@@ -33,13 +33,15 @@ namespace BraviTra
                 char c = new char();
                 bool isline = false;
                 bool isAscii = false;
+                bool isTextured = false;
                 string line;
                 string[] items;
 
                 for (; ; )
                 {
                     // With ASCII encoding each char uses one byte, so after the header loop breaks
-                    // the reader sits just past the character that ended the end_header line.
+                    // the reader sits just past the character that ended the end_header line, and
+                    // past the line feed of a CRLF pair.
                     c = br.ReadChar();
                     switch (c)
                     {
@@ -61,7 +63,11 @@ namespace BraviTra
                         line = lineBuilder.ToString();
 
                         if (line.Equals("end_header"))
+                        {
+                            if (c == '\r' && br.PeekChar() == '\n')
+                                br.ReadChar();
                             break;
+                        }
 
                         items = line.Split(' ');
                         // The count is the last token, e.g. "element vertex 1200" gives 1200.
@@ -76,11 +82,12 @@ namespace BraviTra
 
                         if (items[0].Equals("format") && items[1].Equals("ascii"))
                             isAscii = true;
-                        // "comment TextureFile name" points to a file beside the PLY. Texturing is
-                        // switched on only if that file exists, and that choice also selects the
-                        // binary record layout below.
+                        // "comment TextureFile name" points to a file beside the PLY and selects the
+                        // textured binary record layout below. Texturing is switched on only if
+                        // that file exists.
                         if(items[0].Equals("comment") && items[1].Equals("TextureFile"))
                         {
+                            isTextured = true;
                             mesh.TextureInfo = new FileInfo(Path.Combine(Path.GetDirectoryName(path), items[2]));                            
                             if(mesh.TextureInfo.Exists)
                             {
@@ -96,7 +103,7 @@ namespace BraviTra
                 {
                     // The text body is reached by reading lines again from the start of the file
                     // and skipping the header up to end_header.
-                    StreamReader SR = new StreamReader(SoftWareInfo.DisplayModelPath);
+                    StreamReader SR = new StreamReader(path);
                     int val = 0;
                     while ((line = SR.ReadLine()) != null)
                     {
@@ -153,7 +160,7 @@ namespace BraviTra
                     {    
                         // A textured vertex record is six floats: position, then three colour
                         // floats on a 0..255 scale read in b, g, r order.
-                        if(mesh.TextureUsing)
+                        if(isTextured)
                         {
                             float vx = br.ReadSingle(), vy = br.ReadSingle(), vz = br.ReadSingle();
                             float b, g, r;
@@ -184,10 +191,12 @@ namespace BraviTra
                     int texVal = 0;
                     for (int i = 0; i < numFaces; ++i)
                     {
-                        // A textured face record is three int32 indices, one byte that is read and
-                        // unused, then three u v float pairs, 37 bytes in all.
-                        if(mesh.TextureUsing)
+                        // A textured face record is a count byte, three int32 indices, a second
+                        // count byte, then three u v float pairs, 38 bytes in all. The counts are
+                        // read only to move past them.
+                        if(isTextured)
                         {
+                            int vertexCount = (int)br.ReadByte();
                             MeshFace mf = new MeshFace();
                             mf.v1 = br.ReadInt32();
                             mf.v2 = br.ReadInt32();

@@ -23,13 +23,13 @@ namespace BraviTra
         {
             try
             {
-                BinaryReader br = new BinaryReader(File.OpenRead(SoftWareInfo.DisplayModelPath), Encoding.ASCII);
+                BinaryReader br = new BinaryReader(File.OpenRead(path), Encoding.ASCII);
                 Encoding.ASCII.GetString(br.ReadBytes(80));
                 uint faces = br.ReadUInt32();
 
                 if (length != 84 + faces * 50)
                 {
-                    Read_Ascii_Stl_File(ref mesh);
+                    Read_Ascii_Stl_File(path, ref mesh);
                 }
                 else
                 {
@@ -131,12 +131,12 @@ namespace BraviTra
         /// Runs of whitespace collapse to one space, so the last three tokens of a facet or vertex
         /// line are its numbers.
         /// </summary>
-        public void Read_Ascii_Stl_File(ref ModelMesh mesh)
+        public void Read_Ascii_Stl_File(string path, ref ModelMesh mesh)
         {
             System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo("en-US");
             System.Globalization.NumberFormatInfo fmti = cultureInfo.NumberFormat;
 
-            StreamReader SR = new StreamReader(SoftWareInfo.DisplayModelPath);
+            StreamReader SR = new StreamReader(path);
             int nowVertex = 0;
             int[] vertexNum = new int[3];
             int vn = 0;
@@ -178,10 +178,11 @@ namespace BraviTra
                         {
                             vertexNum[vn] = (int)ht[vv];
                             mesh.vertices[vertexNum[vn]].vertexUsed++;
-                            mesh.vertices[vertexNum[vn]].nX += n.X;
-                            mesh.vertices[vertexNum[vn]].nY += n.Y;
-                            mesh.vertices[vertexNum[vn]].nZ += n.Z;
                         }
+                        // As in the binary reader, every facet normal is added to its vertices.
+                        mesh.vertices[vertexNum[vn]].nX += n.X;
+                        mesh.vertices[vertexNum[vn]].nY += n.Y;
+                        mesh.vertices[vertexNum[vn]].nZ += n.Z;
                         vn += 1;
                     }
                     if (str_split[0].Equals("endfacet"))

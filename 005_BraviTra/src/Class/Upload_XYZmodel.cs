@@ -39,6 +39,7 @@ namespace BraviTra.Class
 				StreamReader streamReader = new StreamReader(responseStream);
 				string text2 = "";
 				text2 = streamReader.ReadLine();
+				httpWebResponse.Close();
 				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(text2);
 				string text3 = dictionary["retCode"];
 				string text4 = dictionary["retMessage"];
@@ -77,6 +78,7 @@ namespace BraviTra.Class
 				StreamReader streamReader = new StreamReader(responseStream);
 				string text2 = "";
 				text2 = streamReader.ReadLine();
+				httpWebResponse.Close();
 				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(text2);
 				string text3 = dictionary["retCode"];
 				string text4 = dictionary["retMessage"];
@@ -136,6 +138,7 @@ namespace BraviTra.Class
 				httpWebRequest.Headers.Add("filename", HttpUtility.UrlEncode(text2, Encoding.UTF8));
 				Image image = Image.FromFile(text2);
 				byte[] bytes = ImageToBytes(image);
+				image.Dispose();
 				Stream stream = null;
 				try
 				{
@@ -161,6 +164,7 @@ namespace BraviTra.Class
 					StreamReader streamReader = new StreamReader(responseStream);
 					string value = null;
 					value = streamReader.ReadLine();
+					httpWebResponse.Close();
 					Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(value);
 					string text3 = dictionary["retCode"];
 					string text4 = dictionary["retMessage"];
