@@ -370,8 +370,9 @@ namespace BraviTra
                             {
                                 // A missing or unreadable image throws, and the catch returns
                                 // false, so the whole list is dropped for the built-in banner.
-                                Bitmap Banner = new Bitmap(file);
-                                Banner = Functions.ResizeImage(Banner, 600, 200);
+                                Bitmap original = new Bitmap(file);
+                                Bitmap Banner = Functions.ResizeImage(original, 600, 200);
+                                original.Dispose();
                                 BannerImages.Add(Banner);
                                 BannerLinks.Add(banner.link);
                                 BannerGroup.Add(banner.group);
@@ -617,6 +618,7 @@ namespace BraviTra
         }
         private void Form_AD_FormClosing(object sender, FormClosingEventArgs e)
         {
+            working = false;
             //關閉動畫
             Functions.AnimateWindow(this.Handle, 100, AW_HIDE | AW_BLEND);
         }

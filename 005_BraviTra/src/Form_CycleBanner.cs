@@ -128,7 +128,7 @@ namespace BraviTra
 			BannerViewed.Add(true);
 			BannerDisplayed.Add(true);
 			BannerImages.Add(Properties.Resources.ADDefault2);
-			BannerLinks.Add(HomeLinks[0]);
+			BannerLinks.Add(HomeLinks[CountryCode]);
 			// The fallback image is scaled to 240x80, while list banners get 728x90.
 			BannerImages[0] = Functions.ResizeImage(BannerImages[0], 240, 80);
 		}
@@ -269,9 +269,10 @@ namespace BraviTra
 							// to no list.
 							if (DateTime.Now >= BS.StartDate && DateTime.Now <= BS.EndDate)
 							{
-								Bitmap b = new Bitmap(BannerPath);
+								Bitmap original = new Bitmap(BannerPath);
 								// 728x90 matches the size of pBox_banner.
-								b = Functions.ResizeImage(b, 728, 90);
+								Bitmap b = Functions.ResizeImage(original, 728, 90);
+								original.Dispose();
 								BannerImages.Add(b);
 								BannerLinks.Add(BS.link);
 								BannerGroup.Add(BS.group);

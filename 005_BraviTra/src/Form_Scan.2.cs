@@ -448,6 +448,7 @@ namespace BraviTra
 			// give 100+20+200=320.
 			form_explanation.Location = new Point(Left + panel_scan.Left + (panel_scan.Width - form_explanation.Width) / 2, Top + panel_scan.Top + (panel_scan.Height - form_explanation.Height) / 2);
 			form_explanation.ShowDialog();
+			form_explanation.Dispose();
 		}
 
 		private void btn_quality_Click(object sender, EventArgs e)
@@ -481,6 +482,7 @@ namespace BraviTra
 			form_dominantHand.StartPosition = FormStartPosition.Manual;
 			form_dominantHand.Location = new Point(Left + panel_scan.Left + (panel_scan.Width - form_dominantHand.Width) / 2, Top + panel_scan.Top + (panel_scan.Height - form_dominantHand.Height) / 2);
 			form_dominantHand.ShowDialog();
+			form_dominantHand.Dispose();
 		}
 
 		private void btn_dominant_Click(object sender, EventArgs e)
@@ -570,6 +572,7 @@ namespace BraviTra
 			form_format.StartPosition = FormStartPosition.Manual;
 			form_format.Location = new Point(Left + panel_scan.Left + (panel_scan.Width - form_format.Width) / 2, Top + panel_scan.Top + (panel_scan.Height - form_format.Height) / 2);
 			form_format.ShowDialog();
+			form_format.Dispose();
 		}
 
 		private void btn_ScanTip_Click(object sender, EventArgs e)

@@ -105,7 +105,7 @@ namespace BraviTra
                             hint_rect.X = hint_x; hint_rect.Y = hint_y;
                             e.Graphics.DrawString(str_hint, hint_font, Brushes.White, hint_rect, hint_fornat);
                         }
-                        if (distance != 0)
+                        if (distance != 0 && !tracking_lost)
                         {
                             hint_font = new Font("Arial", 23 / ScreenUtil.GetScalingFactor(), FontStyle.Regular);
                             // The label sits in a 108x40 box at the bottom-right corner of the
@@ -395,6 +395,7 @@ namespace BraviTra
             form_sensitivity.Location = new Point(Left + panel_scan.Left + (panel_scan.Width - form_sensitivity.Width) / 2,
                                                   Top + panel_scan.Top + (panel_scan.Height - form_sensitivity.Height) / 2);
             form_sensitivity.ShowDialog();
+            form_sensitivity.Dispose();
         }
         protected override void Dispose(bool disposing)
         {

@@ -609,6 +609,7 @@ namespace BraviTra
             // if it is still open.
             try
             {
+                if (RS_projection != null) { RS_projection.Dispose(); }
                 if (RS_sm != null) { RS_sm.Dispose(); }
                 if (RS_device != null) { RS_device.Dispose(); RS_device = null; }
                 if ((device_port != null) && (device_port.IsOpen))
