@@ -104,6 +104,7 @@ namespace BraviTra
                             e.Graphics.DrawString(str_hint, hint_font, Brushes.Black, hint_rect, hint_fornat);
                             hint_rect.X = hint_x; hint_rect.Y = hint_y;
                             e.Graphics.DrawString(str_hint, hint_font, Brushes.White, hint_rect, hint_fornat);
+                            hint_font.Dispose();
                         }
                         if (distance != 0 && !tracking_lost)
                         {
@@ -116,6 +117,7 @@ namespace BraviTra
                             e.Graphics.DrawString(distance.ToString() + " cm", hint_font, Brushes.Black, hint_rect, hint_fornat);
                             hint_rect.X = DisplayRec.X + DisplayRec.Width - 107; hint_rect.Y = pBox_preview.Height - 41;
                             e.Graphics.DrawString(distance.ToString() + " cm", hint_font, Brushes.White, hint_rect, hint_fornat);
+                            hint_font.Dispose();
                         }
                         else if( distance == 0 || tracking_lost )
                         {
@@ -125,6 +127,7 @@ namespace BraviTra
                             e.Graphics.DrawString("--- cm", hint_font, Brushes.Black, hint_rect, hint_fornat);
                             hint_rect.X = DisplayRec.X + DisplayRec.Width - 107; hint_rect.Y = pBox_preview.Height - 41;
                             e.Graphics.DrawString("--- cm", hint_font, Brushes.White, hint_rect, hint_fornat);
+                            hint_font.Dispose();
                         }
                     }
                     else
