@@ -73,7 +73,7 @@ namespace DriverInstall
         {
             string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
-            Process cmdInfDownload = new Process();
+            Process cmdInf2Cat = new Process();
 
             Process cmdDriverInstall = new Process();
 
@@ -85,83 +85,82 @@ namespace DriverInstall
 
             string driverInstallPathX64 = @"\Temp\drivers\dpinst64.exe";
 
-            // Keeps a trailing space, unlike x64CommandArgs; the Win7 and Win8 32-bit branches use
-            // the "x64" argument set, so the names do not follow bitness.
-            var x86CommandArgs = @"/lm /c /sw ";
+            // dpinst's switches: /lm legacy mode on XP and Server 2003, /f forced install from Win7 on.
+            var legacyModeArgs = @"/lm /c /sw ";
 
-            var x64CommandArgs = @"/f /c /sw";
+            var forceArgs = @"/f /c /sw";
 
-            cmdInfDownload.StartInfo.FileName = appPath + @"\Temp\drivers\Inf2Cat.exe";
+            cmdInf2Cat.StartInfo.FileName = appPath + @"\Temp\drivers\Inf2Cat.exe";
 
             // Only six OS and bitness pairs set arguments; any other pair (for example 64-bit XP,
             // 32-bit Vista, or "Unknown") falls through with Inf2Cat's arguments left empty and
             // cmdDriverInstall never configured.
             if (Environment.Is64BitOperatingSystem == false && osVersion == "WinXP")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:XP_X86";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:XP_X86";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX86;
 
-                cmdDriverInstall.StartInfo.Arguments = x86CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = legacyModeArgs;
             }
             else if (Environment.Is64BitOperatingSystem && osVersion == "Win2003")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:XP_X64";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:XP_X64";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX64;
 
-                cmdDriverInstall.StartInfo.Arguments = x86CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = legacyModeArgs;
             }
 
             else if (Environment.Is64BitOperatingSystem == false && osVersion == "Win7/Win2008Server R2")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:7_X86";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:7_X86";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX86;
 
-                cmdDriverInstall.StartInfo.Arguments = x64CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = forceArgs;
 
             }
 
             else if (Environment.Is64BitOperatingSystem && osVersion == "Win7/Win2008Server R2")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:7_X64";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:7_X64";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX64;
 
-                cmdDriverInstall.StartInfo.Arguments = x64CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = forceArgs;
             }
 
             else if (Environment.Is64BitOperatingSystem == false && osVersion == "Win8/Win2012Server")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:8_X86";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:8_X86";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX86;
 
-                cmdDriverInstall.StartInfo.Arguments = x64CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = forceArgs;
             }
 
             else if (Environment.Is64BitOperatingSystem && osVersion == "Win8/Win2012Server")
             {
-                cmdInfDownload.StartInfo.Arguments = driverFolderArgs + " /os:8_X64";
+                cmdInf2Cat.StartInfo.Arguments = driverFolderArgs + " /os:8_X64";
 
                 cmdDriverInstall.StartInfo.FileName = appPath + driverInstallPathX64;
 
-                cmdDriverInstall.StartInfo.Arguments = x64CommandArgs;
+                cmdDriverInstall.StartInfo.Arguments = forceArgs;
             }
 
             // The catalog tool runs first; the driver installer starts once it has exited.
-            if (File.Exists(cmdInfDownload.StartInfo.FileName))
+            if (File.Exists(cmdInf2Cat.StartInfo.FileName))
             {
                 // UseShellExecute must be false for CreateNoWindow to take effect, so the tool
                 // runs with no console window.
-                cmdInfDownload.StartInfo.UseShellExecute = false;
+                cmdInf2Cat.StartInfo.UseShellExecute = false;
 
-                cmdInfDownload.StartInfo.CreateNoWindow = true;
+                cmdInf2Cat.StartInfo.CreateNoWindow = true;
 
-                cmdInfDownload.Start();
+                cmdInf2Cat.Start();
 
-                cmdInfDownload.WaitForExit();
+                cmdInf2Cat.WaitForExit();
 
                 cmdDriverInstall.Start();
             }
