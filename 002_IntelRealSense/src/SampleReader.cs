@@ -1,8 +1,5 @@
 using System;
-using System.Drawing;
 using System.Runtime.InteropServices;
-
-using Intel.RealSense;
 
 namespace Intel.RealSense
 {
