@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace NvSettings
 {
@@ -234,19 +233,10 @@ public unsafe partial class NvApi
 		}
 	}
 
-	public static void Stereo_ReverseStereoBlitControl(IntPtr stereoHandle, [MarshalAs(UnmanagedType.U1)] bool TurnOn)
+	public static void Stereo_ReverseStereoBlitControl(IntPtr stereoHandle, bool TurnOn)
 	{
 		// The native call takes a byte flag, so true maps to 1 and false maps to 0.
-		byte value;
-		if (!TurnOn)
-		{
-			value = 0;
-		}
-		else
-		{
-			value = 1;
-		}
-		_NvAPI_Status status = NvAPI_Stereo_ReverseStereoBlitControl(stereoHandle.ToPointer(), value);
+		_NvAPI_Status status = NvAPI_Stereo_ReverseStereoBlitControl(stereoHandle.ToPointer(), TurnOn ? (byte)1 : (byte)0);
 		string text = TranslateCall(status);
 		if (status != 0)
 		{
@@ -268,7 +258,7 @@ public unsafe partial class NvApi
 		}
 	}
 
-	public static unsafe void Stereo_SetActiveEye(IntPtr stereoHandle, NvStereoActiveEye stereoEye)
+	public static void Stereo_SetActiveEye(IntPtr stereoHandle, NvStereoActiveEye stereoEye)
 	{
 		// Mono is the default, so an NvStereoActiveEye value that matches none of the branches is
 		// sent as mono rather than rejected.
