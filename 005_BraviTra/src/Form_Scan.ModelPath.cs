@@ -1,11 +1,6 @@
-using Intel.RealSense;
-using Newtonsoft.Json;
-using System  ;
-using System.CodeDom.Compiler;
-using System.Drawing.Imaging;
+using System;
 using System.IO;
 using System.Windows.Forms;
-
 
 namespace BraviTra
 {
@@ -13,6 +8,6 @@ namespace BraviTra
     {
         // Model
         private static string ModelFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WelleLio Handy", "Model");
-        private string ModelPath = Path.Combine(ModelFolderPath, string.Concat("MeshResult", ".obj"));
+        private string ModelPath = Path.Combine(ModelFolderPath, "MeshResult.obj");
     }
 }
