@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
-using GLNKG = OpenTK;
 
 namespace BraviTra
 {
@@ -19,10 +18,10 @@ namespace BraviTra
         /// </summary>
         private struct Light
         {
-            public GLNKG.Vector4 lightPosition;
-            public GLNKG.Graphics.Color4 lightAmbient; 
-            public GLNKG.Graphics.Color4 lightDiffuse; 
-            public GLNKG.Graphics.Color4 lightSpecular; 
+            public OpenTK.Vector4 lightPosition;
+            public OpenTK.Graphics.Color4 lightAmbient; 
+            public OpenTK.Graphics.Color4 lightDiffuse; 
+            public OpenTK.Graphics.Color4 lightSpecular; 
 
         }
         private Light light_texture, Light_vertex;
@@ -36,9 +35,9 @@ namespace BraviTra
 
         public class Camera
         {
-            public GLNKG.Vector3 eye;
-            public GLNKG.Vector3 target;
-            public GLNKG.Vector3 up;
+            public OpenTK.Vector3 eye;
+            public OpenTK.Vector3 target;
+            public OpenTK.Vector3 up;
             public float fov; 
             public float zoom;
             public float zNear; 
@@ -50,16 +49,16 @@ namespace BraviTra
             /// screen-to-world conversions take the target plane to be eyeDistance from the eye.
             /// </summary>
             public float eyeDistance;
-            private GLNKG.Matrix4 lookat;
+            private OpenTK.Matrix4 lookat;
             public Camera()
             {
                 eyeDistance = 10;
-                eye = new GLNKG.Vector3(0, -1 * eyeDistance, 0);
-                target = new GLNKG.Vector3(0, 0, 0);
+                eye = new OpenTK.Vector3(0, -1 * eyeDistance, 0);
+                target = new OpenTK.Vector3(0, 0, 0);
                 // Looking from −Y toward the origin with Z up puts screen right on +X and screen
                 // up on +Z. The pixel-to-world conversions rely on this and map a screen (x, y) to
                 // (X, Z) with Y = 0.
-                up = new GLNKG.Vector3(0, 0, 1); 
+                up = new OpenTK.Vector3(0, 0, 1); 
                 fov = 30;
                 zoom = 1;
                 zNear = 0.1f;
@@ -68,7 +67,7 @@ namespace BraviTra
                 // fov is in degrees, and the field of view used is fov·zoom in radians. With fov
                 // 30 and zoom 1 that is 30/180·3.1415926 ≈ 0.5236.
                 angle = (float)(fov / 180 * 3.1415926 * zoom);
-                lookat = GLNKG.Matrix4.LookAt(eye, target, up);
+                lookat = OpenTK.Matrix4.LookAt(eye, target, up);
             }
             /// <summary>
             /// z is a relative step: zoom is scaled by 1 + z, and the step is undone unless the
@@ -95,14 +94,14 @@ namespace BraviTra
             /// </summary>
             public void resetCam()
             {
-                GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Projection);
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Matrix4 MVP = GLNKG.Matrix4.CreatePerspectiveFieldOfView(angle, aspect,zNear,zFar);
-                GLNKG.Graphics.OpenGL.GL.LoadMatrix(ref MVP);
-                GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Modelview);
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                lookat = GLNKG.Matrix4.LookAt(eye, target, up);
-                GLNKG.Graphics.OpenGL.GL.LoadMatrix(ref lookat);
+                OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Projection);
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Matrix4 MVP = OpenTK.Matrix4.CreatePerspectiveFieldOfView(angle, aspect,zNear,zFar);
+                OpenTK.Graphics.OpenGL.GL.LoadMatrix(ref MVP);
+                OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                lookat = OpenTK.Matrix4.LookAt(eye, target, up);
+                OpenTK.Graphics.OpenGL.GL.LoadMatrix(ref lookat);
             }
         }
         /// <summary>
@@ -111,27 +110,27 @@ namespace BraviTra
         /// </summary>
         private class TrackBall
         {
-            public GLNKG.Vector3[] xAxisCircle, yAxisCircle, zAxisCircle;
+            public OpenTK.Vector3[] xAxisCircle, yAxisCircle, zAxisCircle;
             private int dotNum = 72;
             public TrackBall()
             {
-                xAxisCircle = new GLNKG.Vector3[dotNum];
-                yAxisCircle = new GLNKG.Vector3[dotNum];
-                zAxisCircle = new GLNKG.Vector3[dotNum];
+                xAxisCircle = new OpenTK.Vector3[dotNum];
+                yAxisCircle = new OpenTK.Vector3[dotNum];
+                zAxisCircle = new OpenTK.Vector3[dotNum];
 
                 float r = 1;
-                xAxisCircle[0] = new GLNKG.Vector3(0, r, 0);
-                yAxisCircle[0] = new GLNKG.Vector3(0, 0, r);
-                zAxisCircle[0] = new GLNKG.Vector3(r, 0, 0);
+                xAxisCircle[0] = new OpenTK.Vector3(0, r, 0);
+                yAxisCircle[0] = new OpenTK.Vector3(0, 0, r);
+                zAxisCircle[0] = new OpenTK.Vector3(r, 0, 0);
                 for (int i = 0; i < dotNum; i++)
                 {
                     // i * 360 / dotNum is integer arithmetic. It gives even 5° steps only because
                     // 72 divides 360, so dotNum must stay a divisor of 360. Angles run downward
                     // from 180°.
                     double angle = (double)(180 - i * 360 / dotNum) / 180 * Math.PI;
-                    xAxisCircle[i] = new GLNKG.Vector3(0, (float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)));
-                    yAxisCircle[i] = new GLNKG.Vector3((float)(r * Math.Sin(angle)), 0, (float)(r * Math.Cos(angle)));
-                    zAxisCircle[i] = new GLNKG.Vector3((float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)), 0);
+                    xAxisCircle[i] = new OpenTK.Vector3(0, (float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)));
+                    yAxisCircle[i] = new OpenTK.Vector3((float)(r * Math.Sin(angle)), 0, (float)(r * Math.Cos(angle)));
+                    zAxisCircle[i] = new OpenTK.Vector3((float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)), 0);
                 }
             }
         }
@@ -147,23 +146,23 @@ namespace BraviTra
             /// </summary>
             public void reset_trans()
             {
-                GLNKG.Vector3d translation = new GLNKG.Vector3d();
+                OpenTK.Vector3d translation = new OpenTK.Vector3d();
                 translation = matGlobal.ExtractTranslation();
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Graphics.OpenGL.GL.Translate(-1.0f * translation.X, -1.0f * translation.Y, -1.0f * translation.Z);
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref matGlobal);
-                GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal);
-                GLNKG.Graphics.OpenGL.GL.PopMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Graphics.OpenGL.GL.Translate(-1.0f * translation.X, -1.0f * translation.Y, -1.0f * translation.Z);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref matGlobal);
+                OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal);
+                OpenTK.Graphics.OpenGL.GL.PopMatrix();
             }
-            public GLNKG.Matrix4d matGlobal= new GLNKG.Matrix4d();
-            public GLNKG.Matrix4d matGlobal_TBRotate= new GLNKG.Matrix4d();
-            public GLNKG.Matrix4d matLocal= new GLNKG.Matrix4d();
+            public OpenTK.Matrix4d matGlobal= new OpenTK.Matrix4d();
+            public OpenTK.Matrix4d matGlobal_TBRotate= new OpenTK.Matrix4d();
+            public OpenTK.Matrix4d matLocal= new OpenTK.Matrix4d();
             public ControlSet()
             {
-                matGlobal = GLNKG.Matrix4d.Identity;
-                matGlobal_TBRotate = GLNKG.Matrix4d.Identity;
-                matLocal = GLNKG.Matrix4d.Identity;
+                matGlobal = OpenTK.Matrix4d.Identity;
+                matGlobal_TBRotate = OpenTK.Matrix4d.Identity;
+                matLocal = OpenTK.Matrix4d.Identity;
             }
             /// <summary>
             /// Turns a mouse drag into three view-space rotations, in degrees. They are applied
@@ -223,12 +222,12 @@ namespace BraviTra
             /// </summary>
             public void update_matGlobal_TBRotate(double angle, double rx, double ry, double rz, double tx, double ty, double tz)
             {
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref matGlobal_TBRotate);
-                GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal_TBRotate);
-                GLNKG.Graphics.OpenGL.GL.PopMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref matGlobal_TBRotate);
+                OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal_TBRotate);
+                OpenTK.Graphics.OpenGL.GL.PopMatrix();
             }
             /// <summary>
             /// Uses the GL modelview stack as a calculator: matGlobal becomes R·T·matGlobal, so the
@@ -238,23 +237,23 @@ namespace BraviTra
             /// </summary>
             public void update_matGlobal(double angle, double rx, double ry, double rz, double tx, double ty, double tz)
             {
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
-                GLNKG.Graphics.OpenGL.GL.Translate(tx, ty, tz);
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref matGlobal);
-                GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal);
-                GLNKG.Graphics.OpenGL.GL.PopMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
+                OpenTK.Graphics.OpenGL.GL.Translate(tx, ty, tz);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref matGlobal);
+                OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobal);
+                OpenTK.Graphics.OpenGL.GL.PopMatrix();
             }
             void update_matLocal(double angle, double rx, double ry, double rz, double tx, double ty, double tz)
             {
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
-                GLNKG.Graphics.OpenGL.GL.Translate(tx, ty, tz);
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref matLocal);
-                GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matLocal);
-                GLNKG.Graphics.OpenGL.GL.PopMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Graphics.OpenGL.GL.Rotate(angle, rx, ry, rz);
+                OpenTK.Graphics.OpenGL.GL.Translate(tx, ty, tz);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref matLocal);
+                OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matLocal);
+                OpenTK.Graphics.OpenGL.GL.PopMatrix();
             }
 
         }
@@ -269,52 +268,52 @@ namespace BraviTra
             ViewWidth = width;
             ViewHeight = height;
             light_texture = new Light();
-            light_texture.lightPosition = new GLNKG.Vector4(0.0f, 0, 1500, 0);
-            light_texture.lightAmbient = new GLNKG.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
-            light_texture.lightDiffuse = new GLNKG.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
-            light_texture.lightSpecular = new GLNKG.Graphics.Color4(0, 0, 0, 0.5f);
+            light_texture.lightPosition = new OpenTK.Vector4(0.0f, 0, 1500, 0);
+            light_texture.lightAmbient = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
+            light_texture.lightDiffuse = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
+            light_texture.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.5f);
 
             Light_vertex = new Light();
-            Light_vertex.lightPosition = new GLNKG.Vector4(5*100.0f, 5*100, 1*1000, 0);
-            Light_vertex.lightAmbient = new GLNKG.Graphics.Color4(1.0f, 0.9f, 0.0f, 0.50f);
-            Light_vertex.lightDiffuse = new GLNKG.Graphics.Color4(1.0f, 0.9f, 0.0f, 1.0f);
-            Light_vertex.lightSpecular = new GLNKG.Graphics.Color4(0, 0, 0, 0.5f);
+            Light_vertex.lightPosition = new OpenTK.Vector4(5*100.0f, 5*100, 1*1000, 0);
+            Light_vertex.lightAmbient = new OpenTK.Graphics.Color4(1.0f, 0.9f, 0.0f, 0.50f);
+            Light_vertex.lightDiffuse = new OpenTK.Graphics.Color4(1.0f, 0.9f, 0.0f, 1.0f);
+            Light_vertex.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.5f);
 
             //с ктекстурой
-            LightWithTexture.lightPosition = new GLNKG.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
-            LightWithTexture.lightAmbient = new GLNKG.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
-            LightWithTexture.lightDiffuse = new GLNKG.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
-            LightWithTexture.lightSpecular = new GLNKG.Graphics.Color4(0, 0, 0, 0.5f);
+            LightWithTexture.lightPosition = new OpenTK.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
+            LightWithTexture.lightAmbient = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
+            LightWithTexture.lightDiffuse = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
+            LightWithTexture.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.5f);
 
             // w = 0 with a −Y vector gives a directional light from the viewer's side, since the
             // eye sits on −Y.
-            LightWithoutTexture.lightPosition = new GLNKG.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
-            LightWithoutTexture.lightAmbient = new GLNKG.Graphics.Color4(0.92f, 0.82f, 0.0f, 0.50f);
-            LightWithoutTexture.lightDiffuse = new GLNKG.Graphics.Color4(0.92f, 0.82f, 0.0f, 1.0f);
-            LightWithoutTexture.lightSpecular = new GLNKG.Graphics.Color4(0, 0, 0, 0.5f);
+            LightWithoutTexture.lightPosition = new OpenTK.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
+            LightWithoutTexture.lightAmbient = new OpenTK.Graphics.Color4(0.92f, 0.82f, 0.0f, 0.50f);
+            LightWithoutTexture.lightDiffuse = new OpenTK.Graphics.Color4(0.92f, 0.82f, 0.0f, 1.0f);
+            LightWithoutTexture.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.5f);
 
             //с вертексами
-            LightColorVertex.lightPosition = new GLNKG.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
-            LightColorVertex.lightAmbient = new GLNKG.Graphics.Color4(0.3f, 0.3f, 0.3f, 0.30f);
-            LightColorVertex.lightDiffuse = new GLNKG.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
-            LightColorVertex.lightSpecular = new GLNKG.Graphics.Color4(0, 0, 0, 0.30f);
+            LightColorVertex.lightPosition = new OpenTK.Vector4(0.0f, (-1) * 1000.0f / 10, 0, 0);
+            LightColorVertex.lightAmbient = new OpenTK.Graphics.Color4(0.3f, 0.3f, 0.3f, 0.30f);
+            LightColorVertex.lightDiffuse = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
+            LightColorVertex.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.30f);
 
-            GLNKG.Graphics.Color4 backColor = new GLNKG.Graphics.Color4((byte)232, (byte)232, (byte)232, (byte)255);
-            GLNKG.Graphics.OpenGL.GL.ClearColor(backColor);
-            GLNKG.Graphics.OpenGL.GL.Clear(GLNKG.Graphics.OpenGL.ClearBufferMask.ColorBufferBit | GLNKG.Graphics.OpenGL.ClearBufferMask.DepthBufferBit);
-            GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.DepthTest);
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-            GLNKG.Graphics.OpenGL.GL.Viewport(0, 0, width, height);
-            GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Projection);
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.Color4 backColor = new OpenTK.Graphics.Color4((byte)232, (byte)232, (byte)232, (byte)255);
+            OpenTK.Graphics.OpenGL.GL.ClearColor(backColor);
+            OpenTK.Graphics.OpenGL.GL.Clear(OpenTK.Graphics.OpenGL.ClearBufferMask.ColorBufferBit | OpenTK.Graphics.OpenGL.ClearBufferMask.DepthBufferBit);
+            OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.DepthTest);
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.Viewport(0, 0, width, height);
+            OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Projection);
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
             // height must be non-zero; resetCam reuses this aspect later.
             Cam.aspect = (float)width / height;
-            GLNKG.Matrix4 MVP = GLNKG.Matrix4.CreatePerspectiveFieldOfView(Cam.angle, Cam.aspect, Cam.zNear, Cam.zFar);
-            GLNKG.Graphics.OpenGL.GL.LoadMatrix(ref MVP);
-            GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Modelview);
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-            GLNKG.Matrix4 matView = GLNKG.Matrix4.LookAt(Cam.eye, Cam.target, Cam.up);
-            GLNKG.Graphics.OpenGL.GL.LoadMatrix(ref matView);
+            OpenTK.Matrix4 MVP = OpenTK.Matrix4.CreatePerspectiveFieldOfView(Cam.angle, Cam.aspect, Cam.zNear, Cam.zFar);
+            OpenTK.Graphics.OpenGL.GL.LoadMatrix(ref MVP);
+            OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Matrix4 matView = OpenTK.Matrix4.LookAt(Cam.eye, Cam.target, Cam.up);
+            OpenTK.Graphics.OpenGL.GL.LoadMatrix(ref matView);
         }
         /// <summary>
         /// GL transforms the position by the modelview matrix current when this runs, so where the
@@ -323,14 +322,14 @@ namespace BraviTra
         /// </summary>
         void LoadLight(Light Lin)
         {
-            GLNKG.Graphics.OpenGL.GL.Light(GLNKG.Graphics.OpenGL.LightName.Light0, GLNKG.Graphics.OpenGL.LightParameter.Position, Lin.lightPosition);
-            GLNKG.Graphics.OpenGL.GL.Light(GLNKG.Graphics.OpenGL.LightName.Light0, GLNKG.Graphics.OpenGL.LightParameter.Ambient, Lin.lightAmbient);
-            GLNKG.Graphics.OpenGL.GL.Light(GLNKG.Graphics.OpenGL.LightName.Light0, GLNKG.Graphics.OpenGL.LightParameter.Diffuse, Lin.lightDiffuse);
-            GLNKG.Graphics.OpenGL.GL.Light(GLNKG.Graphics.OpenGL.LightName.Light0, GLNKG.Graphics.OpenGL.LightParameter.Specular, Lin.lightSpecular);
+            OpenTK.Graphics.OpenGL.GL.Light(OpenTK.Graphics.OpenGL.LightName.Light0, OpenTK.Graphics.OpenGL.LightParameter.Position, Lin.lightPosition);
+            OpenTK.Graphics.OpenGL.GL.Light(OpenTK.Graphics.OpenGL.LightName.Light0, OpenTK.Graphics.OpenGL.LightParameter.Ambient, Lin.lightAmbient);
+            OpenTK.Graphics.OpenGL.GL.Light(OpenTK.Graphics.OpenGL.LightName.Light0, OpenTK.Graphics.OpenGL.LightParameter.Diffuse, Lin.lightDiffuse);
+            OpenTK.Graphics.OpenGL.GL.Light(OpenTK.Graphics.OpenGL.LightName.Light0, OpenTK.Graphics.OpenGL.LightParameter.Specular, Lin.lightSpecular);
         }
         private void clearBuffer()
         {
-            GLNKG.Graphics.OpenGL.GL.Clear(GLNKG.Graphics.OpenGL.ClearBufferMask.ColorBufferBit | GLNKG.Graphics.OpenGL.ClearBufferMask.DepthBufferBit);
+            OpenTK.Graphics.OpenGL.GL.Clear(OpenTK.Graphics.OpenGL.ClearBufferMask.ColorBufferBit | OpenTK.Graphics.OpenGL.ClearBufferMask.DepthBufferBit);
         }
         /// <summary>
         /// Draws the gizmo at the view centre with the rotation-only matrix, so it turns with the
@@ -338,48 +337,48 @@ namespace BraviTra
         /// </summary>
         void draw_trackBall()
         {
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
             LoadLight(LightWithTexture);
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
 
             Cam.resetCam();
-            GLNKG.Graphics.OpenGL.GL.MultMatrix(ref Control.matGlobal_TBRotate);
+            OpenTK.Graphics.OpenGL.GL.MultMatrix(ref Control.matGlobal_TBRotate);
 
             // Line width is 1/zoom, so zoom 0.5 gives 2 px and lines thicken as the view
             // magnifies.
-            GLNKG.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
-            GLNKG.Graphics.OpenGL.GL.Color3(1f, 0f, 0f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.LineLoop);
+            OpenTK.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
+            OpenTK.Graphics.OpenGL.GL.Color3(1f, 0f, 0f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.LineLoop);
             // 72 must equal TrackBall.dotNum, the length of the circle arrays.
             for (int i = 0; i < 72; i++)
             {
-                GLNKG.Graphics.OpenGL.GL.Vertex3(TB.xAxisCircle[i]);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(TB.xAxisCircle[i]);
             }
-            GLNKG.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.End();
 
-            GLNKG.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
-            GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.LineLoop);
+            OpenTK.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
+            OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.LineLoop);
             for (int i = 0; i < 72; i++)
             {
-                GLNKG.Graphics.OpenGL.GL.Vertex3(TB.yAxisCircle[i]);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(TB.yAxisCircle[i]);
             }
-            GLNKG.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.End();
 
 
-            GLNKG.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
-            GLNKG.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.LineLoop);
+            OpenTK.Graphics.OpenGL.GL.LineWidth(1f / Cam.zoom);
+            OpenTK.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.LineLoop);
             for (int i = 0; i < 72; i++)
             {
-                GLNKG.Graphics.OpenGL.GL.Vertex3(TB.zAxisCircle[i]);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(TB.zAxisCircle[i]);
             }
-            GLNKG.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.End();
 
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
         }
         /// <summary>
         /// Draws axes of length d from (−1.05d, −1.05d, 0), red X, green Y and blue Z. It then
@@ -392,33 +391,33 @@ namespace BraviTra
             double cy = mesh.bbox.center.y;
             double cz = mesh.bbox.center.z;
             double d = mesh.bbox.MaxD;
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
             LoadLight(LightWithTexture);
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
 
             cx = -1.05f * d;
             cy = -1.05f * d;
             cz = 0f;
-            GLNKG.Graphics.OpenGL.GL.LineWidth(3.5f);
-            GLNKG.Graphics.OpenGL.GL.Color3(1.0f, 0f, 0f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx + d, cy, cz);
-            GLNKG.Graphics.OpenGL.GL.End();
-            GLNKG.Graphics.OpenGL.GL.LineWidth(3.5f);
-            GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy + d, cz);
-            GLNKG.Graphics.OpenGL.GL.End();
-            GLNKG.Graphics.OpenGL.GL.LineWidth(3.5f);
-            GLNKG.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
-            GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
-            GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz + d);
-            GLNKG.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.LineWidth(3.5f);
+            OpenTK.Graphics.OpenGL.GL.Color3(1.0f, 0f, 0f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx + d, cy, cz);
+            OpenTK.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.LineWidth(3.5f);
+            OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy + d, cz);
+            OpenTK.Graphics.OpenGL.GL.End();
+            OpenTK.Graphics.OpenGL.GL.LineWidth(3.5f);
+            OpenTK.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
+            OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
+            OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz + d);
+            OpenTK.Graphics.OpenGL.GL.End();
 
             cx = -1 * d;
             cy = -1 * d;
@@ -426,15 +425,15 @@ namespace BraviTra
             for (int i = 0; i < 11; i++)
             {
                 if (i == 0 || i == 10)
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(5f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(5f);
                 else
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(1.5f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(1.5f);
 
-                GLNKG.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0.8f);
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(cx + 2 * d, cy, cz);
-                GLNKG.Graphics.OpenGL.GL.End();
+                OpenTK.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0.8f);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(cx + 2 * d, cy, cz);
+                OpenTK.Graphics.OpenGL.GL.End();
 
                 cy += 0.2 * d;
             }
@@ -444,19 +443,19 @@ namespace BraviTra
             for (int i = 0; i < 11; i++)
             {
                 if (i == 0 || i == 10)
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(5f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(5f);
                 else
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(1.5f);
-                GLNKG.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0.8f);
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(cx, cy + 2 * d, cz);
-                GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(1.5f);
+                OpenTK.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0.8f);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy, cz);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(cx, cy + 2 * d, cz);
+                OpenTK.Graphics.OpenGL.GL.End();
 
                 cx += 0.2 * d;
             }
 
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
         }
         /// <summary>
         /// Uploads a copy of the bitmap as a new GL texture and returns its name. The caller keeps
@@ -474,42 +473,42 @@ namespace BraviTra
             if (flip_y)
                 cloned.RotateFlip(RotateFlipType.Rotate180FlipX);
             uint texureHandle;
-            GLNKG.Graphics.OpenGL.GL.GenTextures(1, out texureHandle);
-            GLNKG.Graphics.OpenGL.GL.BindTexture(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D, texureHandle);//бинд текстуры с хендлером
+            OpenTK.Graphics.OpenGL.GL.GenTextures(1, out texureHandle);
+            OpenTK.Graphics.OpenGL.GL.BindTexture(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D, texureHandle);//бинд текстуры с хендлером
             // Only non-mipmap filters are set because no mipmaps are uploaded; a mipmap min filter
             // would leave the texture incomplete.
             switch (quality)
             {
                 case 1:
                     {
-                        GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                        GLNKG.Graphics.OpenGL.TextureParameterName.TextureMagFilter, (int)GLNKG.Graphics.OpenGL.TextureMagFilter.Nearest);
-                        GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                        GLNKG.Graphics.OpenGL.TextureParameterName.TextureMinFilter, (int)GLNKG.Graphics.OpenGL.TextureMinFilter.Nearest);
+                        OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                        OpenTK.Graphics.OpenGL.TextureParameterName.TextureMagFilter, (int)OpenTK.Graphics.OpenGL.TextureMagFilter.Nearest);
+                        OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                        OpenTK.Graphics.OpenGL.TextureParameterName.TextureMinFilter, (int)OpenTK.Graphics.OpenGL.TextureMinFilter.Nearest);
                         break;
                     }
                 default:
                     {
-                        GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                        GLNKG.Graphics.OpenGL.TextureParameterName.TextureMagFilter, (int)GLNKG.Graphics.OpenGL.TextureMagFilter.Linear);
-                        GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                       GLNKG.Graphics.OpenGL.TextureParameterName.TextureMinFilter, (int)GLNKG.Graphics.OpenGL.TextureMinFilter.Linear);
+                        OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                        OpenTK.Graphics.OpenGL.TextureParameterName.TextureMagFilter, (int)OpenTK.Graphics.OpenGL.TextureMagFilter.Linear);
+                        OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                       OpenTK.Graphics.OpenGL.TextureParameterName.TextureMinFilter, (int)OpenTK.Graphics.OpenGL.TextureMinFilter.Linear);
                         break;
                     }
             }
             if (repeat)
             {
-                GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                       GLNKG.Graphics.OpenGL.TextureParameterName.TextureWrapS, (int)GLNKG.Graphics.OpenGL.TextureWrapMode.Repeat);
-                GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                       GLNKG.Graphics.OpenGL.TextureParameterName.TextureWrapT, (int)GLNKG.Graphics.OpenGL.TextureWrapMode.Repeat);
+                OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                       OpenTK.Graphics.OpenGL.TextureParameterName.TextureWrapS, (int)OpenTK.Graphics.OpenGL.TextureWrapMode.Repeat);
+                OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                       OpenTK.Graphics.OpenGL.TextureParameterName.TextureWrapT, (int)OpenTK.Graphics.OpenGL.TextureWrapMode.Repeat);
             }
             else
             {
-                GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                       GLNKG.Graphics.OpenGL.TextureParameterName.TextureWrapS, (int)GLNKG.Graphics.OpenGL.TextureWrapMode.ClampToEdge);
-                GLNKG.Graphics.OpenGL.GL.TexParameter(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D,
-                       GLNKG.Graphics.OpenGL.TextureParameterName.TextureWrapT, (int)GLNKG.Graphics.OpenGL.TextureWrapMode.ClampToEdge);
+                OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                       OpenTK.Graphics.OpenGL.TextureParameterName.TextureWrapS, (int)OpenTK.Graphics.OpenGL.TextureWrapMode.ClampToEdge);
+                OpenTK.Graphics.OpenGL.GL.TexParameter(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D,
+                       OpenTK.Graphics.OpenGL.TextureParameterName.TextureWrapT, (int)OpenTK.Graphics.OpenGL.TextureWrapMode.ClampToEdge);
             }
 
             // Locking as 32bppArgb makes GDI+ supply 4-byte pixels in B, G, R, A byte order
@@ -518,11 +517,11 @@ namespace BraviTra
             System.Drawing.Imaging.BitmapData data = cloned.LockBits(new System.Drawing.Rectangle(0, 0, cloned.Width, cloned.Height),
                                                                 System.Drawing.Imaging.ImageLockMode.ReadOnly,
                                                                System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            GLNKG.Graphics.OpenGL.GL.TexImage2D(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D, 0, GLNKG.Graphics.OpenGL.PixelInternalFormat.Rgba,
-                cloned.Width, cloned.Height, 0, GLNKG.Graphics.OpenGL.PixelFormat.Bgra, GLNKG.Graphics.OpenGL.PixelType.UnsignedByte, data.Scan0);
+            OpenTK.Graphics.OpenGL.GL.TexImage2D(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D, 0, OpenTK.Graphics.OpenGL.PixelInternalFormat.Rgba,
+                cloned.Width, cloned.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, OpenTK.Graphics.OpenGL.PixelType.UnsignedByte, data.Scan0);
             cloned.UnlockBits(data);
             cloned.Dispose();
-            GLNKG.Graphics.OpenGL.GL.BindTexture(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D, 0);
+            OpenTK.Graphics.OpenGL.GL.BindTexture(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D, 0);
             return texureHandle;
         }
         /// <summary>
@@ -532,48 +531,48 @@ namespace BraviTra
         /// </summary>
         void vbo_drawing(ref ModelMesh mesh)
         {
-            GLNKG.Graphics.OpenGL.GL.EnableClientState(GLNKG.Graphics.OpenGL.ArrayCap.VertexArray);
-            GLNKG.Graphics.OpenGL.GL.EnableClientState(GLNKG.Graphics.OpenGL.ArrayCap.NormalArray);
-            GLNKG.Graphics.OpenGL.GL.EnableClientState(GLNKG.Graphics.OpenGL.ArrayCap.ColorArray);
+            OpenTK.Graphics.OpenGL.GL.EnableClientState(OpenTK.Graphics.OpenGL.ArrayCap.VertexArray);
+            OpenTK.Graphics.OpenGL.GL.EnableClientState(OpenTK.Graphics.OpenGL.ArrayCap.NormalArray);
+            OpenTK.Graphics.OpenGL.GL.EnableClientState(OpenTK.Graphics.OpenGL.ArrayCap.ColorArray);
             if (mesh.TextureUsing)
             {
-                GLNKG.Graphics.OpenGL.GL.EnableClientState(GLNKG.Graphics.OpenGL.ArrayCap.TextureCoordArray);
-                GLNKG.Graphics.OpenGL.GL.BindTexture(GLNKG.Graphics.OpenGL.TextureTarget.Texture2D, Current_textureID);
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
-                GLNKG.Graphics.OpenGL.GL.TexCoordPointer(2, GLNKG.Graphics.OpenGL.TexCoordPointerType.Float, 0, new IntPtr(0));
+                OpenTK.Graphics.OpenGL.GL.EnableClientState(OpenTK.Graphics.OpenGL.ArrayCap.TextureCoordArray);
+                OpenTK.Graphics.OpenGL.GL.BindTexture(OpenTK.Graphics.OpenGL.TextureTarget.Texture2D, Current_textureID);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
+                OpenTK.Graphics.OpenGL.GL.TexCoordPointer(2, OpenTK.Graphics.OpenGL.TexCoordPointerType.Float, 0, new IntPtr(0));
             }
 
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.VertexPointer(3, GLNKG.Graphics.OpenGL.VertexPointerType.Double, 0, new IntPtr(0));
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.VertexPointer(3, OpenTK.Graphics.OpenGL.VertexPointerType.Double, 0, new IntPtr(0));
 
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
             // Vector3.SizeInBytes is 12, the same as three tightly packed floats.
-            GLNKG.Graphics.OpenGL.GL.NormalPointer(GLNKG.Graphics.OpenGL.NormalPointerType.Float, GLNKG.Vector3.SizeInBytes, IntPtr.Zero);
+            OpenTK.Graphics.OpenGL.GL.NormalPointer(OpenTK.Graphics.OpenGL.NormalPointerType.Float, OpenTK.Vector3.SizeInBytes, IntPtr.Zero);
 
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.ColorPointer(4, GLNKG.Graphics.OpenGL.ColorPointerType.Double, 0, new IntPtr(0));
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.ColorPointer(4, OpenTK.Graphics.OpenGL.ColorPointerType.Double, 0, new IntPtr(0));
 
             // The count must match the index list last uploaded. vbo_updateBuffer picks between
             // indices_PreCut and indices by this same flag, while vbo_bindBuffer always uploads
             // indices.
             if (mesh.isPreCut)
             {
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
                 // DrawElements takes the number of indices, not triangles.
-                GLNKG.Graphics.OpenGL.GL.DrawElements(GLNKG.Graphics.OpenGL.BeginMode.Triangles, mesh.indices_PreCut.Count, GLNKG.Graphics.OpenGL.DrawElementsType.UnsignedInt, 0);
+                OpenTK.Graphics.OpenGL.GL.DrawElements(OpenTK.Graphics.OpenGL.BeginMode.Triangles, mesh.indices_PreCut.Count, OpenTK.Graphics.OpenGL.DrawElementsType.UnsignedInt, 0);
             }
             else
             {
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
-                GLNKG.Graphics.OpenGL.GL.DrawElements(GLNKG.Graphics.OpenGL.BeginMode.Triangles, mesh.indices.Count, GLNKG.Graphics.OpenGL.DrawElementsType.UnsignedInt, 0);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.DrawElements(OpenTK.Graphics.OpenGL.BeginMode.Triangles, mesh.indices.Count, OpenTK.Graphics.OpenGL.DrawElementsType.UnsignedInt, 0);
             }
             if (mesh.TextureUsing)
-                GLNKG.Graphics.OpenGL.GL.DisableClientState(GLNKG.Graphics.OpenGL.ArrayCap.TextureCoordArray);
+                OpenTK.Graphics.OpenGL.GL.DisableClientState(OpenTK.Graphics.OpenGL.ArrayCap.TextureCoordArray);
 
-            GLNKG.Graphics.OpenGL.GL.DisableClientState(GLNKG.Graphics.OpenGL.ArrayCap.NormalArray);
-            GLNKG.Graphics.OpenGL.GL.DisableClientState(GLNKG.Graphics.OpenGL.ArrayCap.ColorArray);
-            GLNKG.Graphics.OpenGL.GL.DisableClientState(GLNKG.Graphics.OpenGL.ArrayCap.VertexArray);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Blend);
+            OpenTK.Graphics.OpenGL.GL.DisableClientState(OpenTK.Graphics.OpenGL.ArrayCap.NormalArray);
+            OpenTK.Graphics.OpenGL.GL.DisableClientState(OpenTK.Graphics.OpenGL.ArrayCap.ColorArray);
+            OpenTK.Graphics.OpenGL.GL.DisableClientState(OpenTK.Graphics.OpenGL.ArrayCap.VertexArray);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Blend);
 
         }
         private uint VBO_colorId, VBO_colorPicking,VBO_vertexId, VBO_indexId, VBO_normalId, VBO_textureId ,Current_textureID;
@@ -587,36 +586,36 @@ namespace BraviTra
             if (mesh.TextureUsing)
             {
                 Current_textureID = LoadTexture(mesh.texture);
-                GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_textureId);
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
-                GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                    (IntPtr)(mesh.textCoor.Count * sizeof(float)), mesh.textCoor.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+                OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_textureId);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
+                OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                    (IntPtr)(mesh.textCoor.Count * sizeof(float)), mesh.textCoor.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
             }
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.colorsData.Count * sizeof(double)), mesh.colorsData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.verticesData.Count * sizeof(double)), mesh.verticesData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.colorsData.Count * sizeof(double)), mesh.colorsData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.verticesData.Count * sizeof(double)), mesh.verticesData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
 
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_normalId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.normalsData.Count * sizeof(float)), mesh.normalsData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.normalsData.Count * sizeof(float)), mesh.normalsData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
             
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorPicking);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorPicking);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.colorPicking.Count * sizeof(float)), mesh.colorPicking.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorPicking);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorPicking);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.colorPicking.Count * sizeof(float)), mesh.colorPicking.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
 
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
             // Indices go up as int and are drawn as UnsignedInt, both 4 bytes, so every value must
             // be non-negative.
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
-                (IntPtr)(mesh.indices.Count * sizeof(int)), mesh.indices.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.StaticDraw);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
+                (IntPtr)(mesh.indices.Count * sizeof(int)), mesh.indices.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.StaticDraw);
         }
         /// <summary>
         /// Re-uploads the mesh data as dynamic buffers. VBO_colorPicking is neither deleted nor
@@ -626,50 +625,50 @@ namespace BraviTra
         {
             // GL ignores buffer and texture name 0, so these do nothing when no texture was ever
             // created.
-            GLNKG.Graphics.OpenGL.GL.DeleteTexture(Current_textureID);
-            GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_textureId);
-            GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_normalId);
-            GLNKG.Graphics.OpenGL.GL.DeleteBuffer(VBO_indexId);
+            OpenTK.Graphics.OpenGL.GL.DeleteTexture(Current_textureID);
+            OpenTK.Graphics.OpenGL.GL.DeleteBuffer(VBO_textureId);
+            OpenTK.Graphics.OpenGL.GL.DeleteBuffer(VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.DeleteBuffer(VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.DeleteBuffer(VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.DeleteBuffer(VBO_indexId);
 
             if (mesh.TextureUsing)
             {
                 Current_textureID = LoadTexture(mesh.texture, 1);
-                GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_textureId);
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
-                GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                    (IntPtr)(mesh.textCoor.Count * sizeof(float)), mesh.textCoor.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+                OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_textureId);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_textureId);
+                OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                    (IntPtr)(mesh.textCoor.Count * sizeof(float)), mesh.textCoor.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
             }
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.colorsData.Count * sizeof(double)), mesh.colorsData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.verticesData.Count * sizeof(double)), mesh.verticesData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_colorId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.colorsData.Count * sizeof(double)), mesh.colorsData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_vertexId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.verticesData.Count * sizeof(double)), mesh.verticesData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
 
-            GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_normalId);
-            GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
-            GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ArrayBuffer,
-                (IntPtr)(mesh.normalsData.Count * sizeof(float)), mesh.normalsData.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+            OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer, VBO_normalId);
+            OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ArrayBuffer,
+                (IntPtr)(mesh.normalsData.Count * sizeof(float)), mesh.normalsData.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
 
             // vbo_drawing takes its count from the same flag, so isPreCut must not change between
             // this call and drawing.
             if (mesh.isPreCut)
             {
-                GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
-                GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
-                    (IntPtr)(mesh.indices_PreCut.Count * sizeof(int)), mesh.indices_PreCut.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+                OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
+                    (IntPtr)(mesh.indices_PreCut.Count * sizeof(int)), mesh.indices_PreCut.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
             }
             else
             {
-                GLNKG.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
-                GLNKG.Graphics.OpenGL.GL.BindBuffer(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
-                GLNKG.Graphics.OpenGL.GL.BufferData(GLNKG.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
-                    (IntPtr)(mesh.indices.Count * sizeof(int)), mesh.indices.ToArray(), GLNKG.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
+                OpenTK.Graphics.OpenGL.GL.GenBuffers(1, out VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.BindBuffer(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer, VBO_indexId);
+                OpenTK.Graphics.OpenGL.GL.BufferData(OpenTK.Graphics.OpenGL.BufferTarget.ElementArrayBuffer,
+                    (IntPtr)(mesh.indices.Count * sizeof(int)), mesh.indices.ToArray(), OpenTK.Graphics.OpenGL.BufferUsageHint.DynamicDraw);
             }
         }
         int ViewWidth, ViewHeight;
@@ -685,7 +684,7 @@ namespace BraviTra
             Cam.resetCam();
             if (mesh.elementLenth != 0)
             {
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
             // Lights are loaded after resetCam but before matGlobal is multiplied in. GL stores a
             // light position through the modelview current at that moment, so the light stays
             // fixed to the view while the model turns under it.
@@ -701,8 +700,8 @@ namespace BraviTra
                 // The model transform is view × matGlobal × translate(−bbox center). The mesh is
                 // therefore drawn centred on the origin, and every rotation in matGlobal turns it
                 // about its bounding-box centre.
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref Control.matGlobal);
-                GLNKG.Graphics.OpenGL.GL.Translate(-1 * mesh.bbox.center.x, -1 * mesh.bbox.center.y, -1 * mesh.bbox.center.z);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref Control.matGlobal);
+                OpenTK.Graphics.OpenGL.GL.Translate(-1 * mesh.bbox.center.x, -1 * mesh.bbox.center.y, -1 * mesh.bbox.center.z);
 
 
             draw_selection_cutEdge(ref mesh,ref selection);
@@ -716,62 +715,62 @@ namespace BraviTra
             {
                 if (ColorMode)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
                 }
                 else
                 {
-                    GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+                    OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
                 }
             }
             else
             {
-                GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
+                OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
                 if (ColorMode)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-                    GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+                    OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+                    OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
                 }
                 else
                 {
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
                 }
             }
             vbo_drawing(ref mesh);
 
             // This is the inner push; the two pops below close it and the push at the top of the
             // block.
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
                 draw_selection(ref mesh, ref selection);
                 
             draw_circle_picking();
             draw_picking(ref mesh);
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
 
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Texture2D);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Lighting);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Light0);
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.ColorMaterial);
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Texture2D);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Lighting);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Light0);
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.ColorMaterial);
             // The 2D outline is skipped while the view is rotating.
             if (enableSelection && !isRotation)
             {
                 draw_selection_2D(ref selection);
             }
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
             }
         }
         public bool selectConfirm = false;
@@ -790,14 +789,14 @@ namespace BraviTra
             for (int i = 0; i < mesh.holeRingPoints.Count; i++)
             {
                 if (i < length)
-                    GLNKG.Graphics.OpenGL.GL.Color3(1f - i * step, 0f + i * step, 0f);
+                    OpenTK.Graphics.OpenGL.GL.Color3(1f - i * step, 0f + i * step, 0f);
                 else
-                    GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f - (i - length) * step, 0f + (i - length) * step);
-                GLNKG.Graphics.OpenGL.GL.LineWidth(3);
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(mesh.holeRingPoints[i]);
-                GLNKG.Graphics.OpenGL.GL.Vertex3(mesh.holeRingPoints[(i + 1) % mesh.holeRingPoints.Count]);
-                GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f - (i - length) * step, 0f + (i - length) * step);
+                OpenTK.Graphics.OpenGL.GL.LineWidth(3);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(mesh.holeRingPoints[i]);
+                OpenTK.Graphics.OpenGL.GL.Vertex3(mesh.holeRingPoints[(i + 1) % mesh.holeRingPoints.Count]);
+                OpenTK.Graphics.OpenGL.GL.End();
             }
         }
         /// <summary>
@@ -809,20 +808,20 @@ namespace BraviTra
             if (picking.pickingIDList.Count != 0)
             {
                 int pickingID;
-                GLNKG.Vector3d point0, point1, point2,center, cameraPoint;
-                cameraPoint = new GLNKG.Vector3d();
-                GLNKG.Vector4d v4_camera = new GLNKG.Vector4d();
-                GLNKG.Matrix4d matLocalTemp = new GLNKG.Matrix4d();
+                OpenTK.Vector3d point0, point1, point2,center, cameraPoint;
+                cameraPoint = new OpenTK.Vector3d();
+                OpenTK.Vector4d v4_camera = new OpenTK.Vector4d();
+                OpenTK.Matrix4d matLocalTemp = new OpenTK.Matrix4d();
                 // This is the same struct copy and inverse as in set_picking_ray; it is used to
                 // bring the eye into mesh coordinates.
-                GLNKG.Matrix4d temp_m = Control.matGlobal;
+                OpenTK.Matrix4d temp_m = Control.matGlobal;
                 temp_m.Invert();
-                GLNKG.Graphics.OpenGL.GL.PushMatrix();
-                GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-                GLNKG.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
-                GLNKG.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
-                GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matLocalTemp);
-                GLNKG.Graphics.OpenGL.GL.PopMatrix();
+                OpenTK.Graphics.OpenGL.GL.PushMatrix();
+                OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+                OpenTK.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
+                OpenTK.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
+                OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matLocalTemp);
+                OpenTK.Graphics.OpenGL.GL.PopMatrix();
 
                 for (int i = 0; i < picking.pickingIDList.Count; i++)
                 {
@@ -831,10 +830,10 @@ namespace BraviTra
                     point1 = picking.faceVSet[(int)mesh.indices[pickingID * 3 + 1]];
                     point2 = picking.faceVSet[(int)mesh.indices[pickingID * 3 + 2]];
                     center = (point0 + point1 + point2) / 3;
-                    GLNKG.Vector3d normal = new GLNKG.Vector3d((double)mesh.normalsData[pickingID * 9], (double)mesh.normalsData[pickingID * 9 + 1], (double)mesh.normalsData[pickingID * 9 + 2]);
+                    OpenTK.Vector3d normal = new OpenTK.Vector3d((double)mesh.normalsData[pickingID * 9], (double)mesh.normalsData[pickingID * 9 + 1], (double)mesh.normalsData[pickingID * 9 + 2]);
                 }
-                v4_camera = new GLNKG.Vector4d((GLNKG.Vector3d)Cam.eye, 1);
-                GLNKG.Vector4d.Transform(ref v4_camera, ref matLocalTemp, out v4_camera);
+                v4_camera = new OpenTK.Vector4d((OpenTK.Vector3d)Cam.eye, 1);
+                OpenTK.Vector4d.Transform(ref v4_camera, ref matLocalTemp, out v4_camera);
                 cameraPoint = v4_camera.Xyz;
                 for (int i = 0; i < picking.flagPair.Count; i += 2)
                 {
@@ -843,37 +842,37 @@ namespace BraviTra
                     // polyline.
                     if (i>1 && picking.measurementMode != 2)
                     { 
-                        GLNKG.Graphics.OpenGL.GL.Color3(0.8f, 0.4f, 0f);
-                        GLNKG.Graphics.OpenGL.GL.LineWidth(1.5f);
-                        GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                        GLNKG.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i - 1]);
-                        GLNKG.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
-                        GLNKG.Graphics.OpenGL.GL.End();
+                        OpenTK.Graphics.OpenGL.GL.Color3(0.8f, 0.4f, 0f);
+                        OpenTK.Graphics.OpenGL.GL.LineWidth(1.5f);
+                        OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                        OpenTK.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i - 1]);
+                        OpenTK.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
+                        OpenTK.Graphics.OpenGL.GL.End();
                     }
 
-                    GLNKG.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0f);
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(1.5f);
-                    GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i]);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
-                    GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.Color3(0.8f, 0.8f, 0f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(1.5f);
+                    OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
+                    OpenTK.Graphics.OpenGL.GL.End();
 
                     // The first marker is blue, the last magenta and the rest green; with a single
                     // pair, the first rule wins.
                     if (i == 0)
-                        GLNKG.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
+                        OpenTK.Graphics.OpenGL.GL.Color3(0f, 0f, 1f);
                     else if (i == picking.flagPair.Count - 2)
-                        GLNKG.Graphics.OpenGL.GL.Color3(1f, 0f, 1f);
+                        OpenTK.Graphics.OpenGL.GL.Color3(1f, 0f, 1f);
                     else
-                        GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
+                        OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
 
-                    GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.PointSmooth);
+                    OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.PointSmooth);
                     // Marker size falls with distance from the eye in mesh units: 20 px at the
                     // eye, 13.3 px at 5 units and 0 at 15.
-                    GLNKG.Graphics.OpenGL.GL.PointSize((float)(20 * (15 - (picking.flagPair[i + 1] - cameraPoint).Length) / 15));
-                    GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Points);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
-                    GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.PointSize((float)(20 * (15 - (picking.flagPair[i + 1] - cameraPoint).Length) / 15));
+                    OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Points);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.flagPair[i + 1]);
+                    OpenTK.Graphics.OpenGL.GL.End();
                 }
             }
         }
@@ -885,25 +884,25 @@ namespace BraviTra
         {
             if (picking.pickingCircle.Count != 0)
             {
-                GLNKG.Graphics.OpenGL.GL.Color3(0.8f, 1f, 0f);
-                GLNKG.Graphics.OpenGL.GL.LineWidth(3);
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
+                OpenTK.Graphics.OpenGL.GL.Color3(0.8f, 1f, 0f);
+                OpenTK.Graphics.OpenGL.GL.LineWidth(3);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
                 for (int i = 0; i < picking.pickingCircle.Count; i += 2)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i]);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i + 1]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i + 1]);
                 }
-                GLNKG.Graphics.OpenGL.GL.End();
+                OpenTK.Graphics.OpenGL.GL.End();
 
-                GLNKG.Graphics.OpenGL.GL.Color3(1f, 0f, 0f);
-                GLNKG.Graphics.OpenGL.GL.LineWidth(8);
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
+                OpenTK.Graphics.OpenGL.GL.Color3(1f, 0f, 0f);
+                OpenTK.Graphics.OpenGL.GL.LineWidth(8);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
                 for (int i = 0; i < picking.pickingCircle.Count; i += 2)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i]);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i + 1]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(picking.pickingCircle[i + 1]);
                 }
-                GLNKG.Graphics.OpenGL.GL.End();
+                OpenTK.Graphics.OpenGL.GL.End();
             }
         }
         public double  pick(int x,int y,ref ModelMesh mesh,int measurementMode)
@@ -919,27 +918,27 @@ namespace BraviTra
         public void set_picking_ray(ref ModelMesh mesh)
         {
             float signX = 0, signY = 0;
-            GLNKG.Vector3d center,pickrayPoint, originPoint;
-            originPoint = new GLNKG.Vector3d();
-            pickrayPoint = new GLNKG.Vector3d();
-            GLNKG.Vector4d v4_camera_p = new GLNKG.Vector4d();
-            GLNKG.Matrix4d matGlobalTemp = new GLNKG.Matrix4d();
+            OpenTK.Vector3d center,pickrayPoint, originPoint;
+            originPoint = new OpenTK.Vector3d();
+            pickrayPoint = new OpenTK.Vector3d();
+            OpenTK.Vector4d v4_camera_p = new OpenTK.Vector4d();
+            OpenTK.Matrix4d matGlobalTemp = new OpenTK.Matrix4d();
             // This is a struct copy, so Invert leaves Control.matGlobal unchanged.
             // T(center)·matGlobal⁻¹ undoes the draw-time transform and carries eye-frame points
             // into mesh coordinates.
-            GLNKG.Matrix4d temp_m = Control.matGlobal;
+            OpenTK.Matrix4d temp_m = Control.matGlobal;
             temp_m.Invert();
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-            GLNKG.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
-            GLNKG.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
-            GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobalTemp);
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
+            OpenTK.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
+            OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobalTemp);
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
 
 
             picking.pickingRay.Clear();
-            v4_camera_p = new GLNKG.Vector4d((GLNKG.Vector3d)Cam.eye, 1);
-            GLNKG.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
+            v4_camera_p = new OpenTK.Vector4d((OpenTK.Vector3d)Cam.eye, 1);
+            OpenTK.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
             originPoint = v4_camera_p.Xyz;
             // Maps the pixel onto the plane through Cam.target, which lies eyeDistance in front of
             // the eye; half the view height spans eyeDistance·tan(angle/2) there. Both axes divide
@@ -951,8 +950,8 @@ namespace BraviTra
             
             // This is the screen point on the target plane (Y = 0 in the eye frame); together with
             // the eye it fixes the ray direction.
-            v4_camera_p = new GLNKG.Vector4d(signX, 0, signY, 1);
-            GLNKG.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
+            v4_camera_p = new OpenTK.Vector4d(signX, 0, signY, 1);
+            OpenTK.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
             pickrayPoint = v4_camera_p.Xyz;
             picking.pickingRay.Add(originPoint);
             picking.pickingRay.Add(pickrayPoint);
@@ -989,11 +988,11 @@ namespace BraviTra
             {
                 for (int j = 0; j < mesh.midPoint[i].Count; j++)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Color3(0, 0, 1);
-                    GLNKG.Graphics.OpenGL.GL.PointSize(2);
-                    GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Points);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(mesh.midPoint[i][j]);
-                    GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.Color3(0, 0, 1);
+                    OpenTK.Graphics.OpenGL.GL.PointSize(2);
+                    OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Points);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(mesh.midPoint[i][j]);
+                    OpenTK.Graphics.OpenGL.GL.End();
                 }
             }
             for (int k = 0; k < mesh.holeEdgePairGroup.Count; k++)
@@ -1008,14 +1007,14 @@ namespace BraviTra
                     if(mesh.holeEdgePairSurface[k][0]==1)
                     {
                         if (i < length)
-                            GLNKG.Graphics.OpenGL.GL.Color3(1f - i * step, 0f + i * step, 0f);
+                            OpenTK.Graphics.OpenGL.GL.Color3(1f - i * step, 0f + i * step, 0f);
                         else
-                            GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f - (i - length) * step, 0f + (i - length) * step);
-                        GLNKG.Graphics.OpenGL.GL.LineWidth(3);
-                        GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Lines);
-                        GLNKG.Graphics.OpenGL.GL.Vertex3(mesh.holeEdgePairGroup[k][i]);
-                        GLNKG.Graphics.OpenGL.GL.Vertex3(mesh.holeEdgePairGroup[k][i + 1]);
-                        GLNKG.Graphics.OpenGL.GL.End();
+                            OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f - (i - length) * step, 0f + (i - length) * step);
+                        OpenTK.Graphics.OpenGL.GL.LineWidth(3);
+                        OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Lines);
+                        OpenTK.Graphics.OpenGL.GL.Vertex3(mesh.holeEdgePairGroup[k][i]);
+                        OpenTK.Graphics.OpenGL.GL.Vertex3(mesh.holeEdgePairGroup[k][i + 1]);
+                        OpenTK.Graphics.OpenGL.GL.End();
                     }
                 }
 
@@ -1029,11 +1028,11 @@ namespace BraviTra
         {
             if (selection.selectIDList.Count != 0)
             {
-                GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.Blend);
-                GLNKG.Graphics.OpenGL.GL.BlendEquation(GLNKG.Graphics.OpenGL.BlendEquationMode.FuncAdd);
-                GLNKG.Graphics.OpenGL.GL.BlendFunc(GLNKG.Graphics.OpenGL.BlendingFactorSrc.SrcAlpha, GLNKG.Graphics.OpenGL.BlendingFactorDest.OneMinusSrcAlpha);
-                GLNKG.Vector3d point0, point1, point2,center;
-                List<GLNKG.Vector3d> faceVSet_temp = selection.get_selected_faceVSet();
+                OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.Blend);
+                OpenTK.Graphics.OpenGL.GL.BlendEquation(OpenTK.Graphics.OpenGL.BlendEquationMode.FuncAdd);
+                OpenTK.Graphics.OpenGL.GL.BlendFunc(OpenTK.Graphics.OpenGL.BlendingFactorSrc.SrcAlpha, OpenTK.Graphics.OpenGL.BlendingFactorDest.OneMinusSrcAlpha);
+                OpenTK.Vector3d point0, point1, point2,center;
+                List<OpenTK.Vector3d> faceVSet_temp = selection.get_selected_faceVSet();
                 for (int i = 0; i < faceVSet_temp.Count; i += 3)
                 {
                     point0 = faceVSet_temp[i];
@@ -1041,14 +1040,14 @@ namespace BraviTra
                     point2 = faceVSet_temp[i + 2];
                     center = (point0 + point1 + point2) / 3;
 
-                    GLNKG.Graphics.OpenGL.GL.Color4(1f, 0f, 0f, 0.2f);
-                    GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.Triangles);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(point0);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(point1);
-                    GLNKG.Graphics.OpenGL.GL.Vertex3(point2);
-                    GLNKG.Graphics.OpenGL.GL.End();
+                    OpenTK.Graphics.OpenGL.GL.Color4(1f, 0f, 0f, 0.2f);
+                    OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.Triangles);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(point0);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(point1);
+                    OpenTK.Graphics.OpenGL.GL.Vertex3(point2);
+                    OpenTK.Graphics.OpenGL.GL.End();
                 }
-                GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.Blend);
+                OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.Blend);
             }
         }
         /// <summary>
@@ -1058,37 +1057,37 @@ namespace BraviTra
         /// </summary>
         void draw_selection_2D(ref Selection selection)
         {
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.Disable(GLNKG.Graphics.OpenGL.EnableCap.DepthTest);
-            GLNKG.Graphics.OpenGL.GL.DepthMask(false);
-            GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Projection);
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.Disable(OpenTK.Graphics.OpenGL.EnableCap.DepthTest);
+            OpenTK.Graphics.OpenGL.GL.DepthMask(false);
+            OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Projection);
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
             // Bottom = ViewHeight and top = 0 flip y, so window coordinates with y growing
             // downward map directly.
-            GLNKG.Graphics.OpenGL.GL.Ortho(0, (double)ViewWidth, (double)ViewHeight, 0, 0, -1000);
-            GLNKG.Graphics.OpenGL.GL.MatrixMode(GLNKG.Graphics.OpenGL.MatrixMode.Modelview);
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.Ortho(0, (double)ViewWidth, (double)ViewHeight, 0, 0, -1000);
+            OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
                 if (selectConfirm)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(2f);//рисует рамку выделения
+                    OpenTK.Graphics.OpenGL.GL.Color3(0f, 1f, 0f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(2f);//рисует рамку выделения
                 }
                 else
                 {
-                    GLNKG.Graphics.OpenGL.GL.Color3(0f, 0f, 0f);
-                    GLNKG.Graphics.OpenGL.GL.LineWidth(1f);//рисует рамку выделения
+                    OpenTK.Graphics.OpenGL.GL.Color3(0f, 0f, 0f);
+                    OpenTK.Graphics.OpenGL.GL.LineWidth(1f);//рисует рамку выделения
                 }
 
-                GLNKG.Graphics.OpenGL.GL.Begin(GLNKG.Graphics.OpenGL.PrimitiveType.LineLoop);
+                OpenTK.Graphics.OpenGL.GL.Begin(OpenTK.Graphics.OpenGL.PrimitiveType.LineLoop);
                 for (int i = 0; i < selection.edgePoints.Count; i++)
                 {
-                    GLNKG.Graphics.OpenGL.GL.Vertex2(selection.edgePoints[i]);
+                    OpenTK.Graphics.OpenGL.GL.Vertex2(selection.edgePoints[i]);
                 }
-                GLNKG.Graphics.OpenGL.GL.End();
+                OpenTK.Graphics.OpenGL.GL.End();
 
-            GLNKG.Graphics.OpenGL.GL.Enable(GLNKG.Graphics.OpenGL.EnableCap.DepthTest);
-            GLNKG.Graphics.OpenGL.GL.DepthMask(true);
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.DepthTest);
+            OpenTK.Graphics.OpenGL.GL.DepthMask(true);
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
         }
         /// <summary>
         /// For each consecutive pair of outline points, builds a plane through the eye and both
@@ -1099,35 +1098,35 @@ namespace BraviTra
         void set_selection_boundSurface(ref ModelMesh mesh, ref Selection selection)
         {
             float signX = 0, signY = 0;
-            GLNKG.Vector3d p1, p2,p3, center;
-            p1 = new GLNKG.Vector3d();
-            p2 = new GLNKG.Vector3d();
-            p3 = new GLNKG.Vector3d();
-            GLNKG.Vector4d v4_camera_p = new GLNKG.Vector4d();
-            GLNKG.Matrix4d matGlobalTemp = new GLNKG.Matrix4d();
-            GLNKG.Matrix4d temp_m = Control.matGlobal;
+            OpenTK.Vector3d p1, p2,p3, center;
+            p1 = new OpenTK.Vector3d();
+            p2 = new OpenTK.Vector3d();
+            p3 = new OpenTK.Vector3d();
+            OpenTK.Vector4d v4_camera_p = new OpenTK.Vector4d();
+            OpenTK.Matrix4d matGlobalTemp = new OpenTK.Matrix4d();
+            OpenTK.Matrix4d temp_m = Control.matGlobal;
             temp_m.Invert();
-            GLNKG.Graphics.OpenGL.GL.PushMatrix();
-            GLNKG.Graphics.OpenGL.GL.LoadIdentity();
-            GLNKG.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
-            GLNKG.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
-            GLNKG.Graphics.OpenGL.GL.GetDouble(GLNKG.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobalTemp);
-            GLNKG.Graphics.OpenGL.GL.PopMatrix();
+            OpenTK.Graphics.OpenGL.GL.PushMatrix();
+            OpenTK.Graphics.OpenGL.GL.LoadIdentity();
+            OpenTK.Graphics.OpenGL.GL.Translate(mesh.bbox.center.x, mesh.bbox.center.y, mesh.bbox.center.z);
+            OpenTK.Graphics.OpenGL.GL.MultMatrix(ref temp_m);
+            OpenTK.Graphics.OpenGL.GL.GetDouble(OpenTK.Graphics.OpenGL.GetPName.ModelviewMatrix, out matGlobalTemp);
+            OpenTK.Graphics.OpenGL.GL.PopMatrix();
             
             for (int i = 0; i < selection.edgePoints.Count-1; i++)
             {
                 signX = (float)(selection.edgePoints[i].X - ViewWidth / 2) / (ViewHeight / 2) * Cam.eyeDistance * (float)Math.Tan(Cam.angle / 2);
                 signY = (float)(ViewHeight / 2 - selection.edgePoints[i].Y) / (ViewHeight / 2) * Cam.eyeDistance * (float)Math.Tan(Cam.angle / 2);
-                v4_camera_p = new GLNKG.Vector4d(signX, 0, signY, 1);
-                GLNKG.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
+                v4_camera_p = new OpenTK.Vector4d(signX, 0, signY, 1);
+                OpenTK.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
                 p1 = v4_camera_p.Xyz;
                 signX = (float)(selection.edgePoints[i + 1].X - ViewWidth / 2) / (ViewHeight / 2) * Cam.eyeDistance * (float)Math.Tan(Cam.angle / 2);
                 signY = (float)(ViewHeight / 2 - selection.edgePoints[i + 1].Y) / (ViewHeight / 2) * Cam.eyeDistance * (float)Math.Tan(Cam.angle / 2);
-                v4_camera_p = new GLNKG.Vector4d(signX, 0, signY, 1);
-                GLNKG.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
+                v4_camera_p = new OpenTK.Vector4d(signX, 0, signY, 1);
+                OpenTK.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
                 p2 = v4_camera_p.Xyz;
-                v4_camera_p = new GLNKG.Vector4d((GLNKG.Vector3d)Cam.eye, 1);
-                GLNKG.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
+                v4_camera_p = new OpenTK.Vector4d((OpenTK.Vector3d)Cam.eye, 1);
+                OpenTK.Vector4d.Transform(ref v4_camera_p, ref matGlobalTemp, out v4_camera_p);
                 // The eye is the same for every edge and is the point shared by all the planes.
                 p3 = v4_camera_p.Xyz;
 

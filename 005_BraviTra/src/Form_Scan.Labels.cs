@@ -1,5 +1,4 @@
 using OpenTK;
-using GLNKG = OpenTK;
 using Intel.RealSense;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
 using OpenTK;
-using GLNKG = OpenTK;
 
 namespace BraviTra
 {

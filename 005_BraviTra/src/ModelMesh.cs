@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using OpenTK;
-using GLNKG = OpenTK;
 using System.Drawing;
 using System.Drawing.Imaging;
 namespace BraviTra {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using OpenTK;
-using GLNKG = OpenTK;
 using System.Globalization;
 using System.IO;
 

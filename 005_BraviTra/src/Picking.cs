@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OpenTK;
-using GLNKG = OpenTK;
 using System.Linq;
 
 namespace BraviTra

@@ -1,5 +1,4 @@
 using OpenTK;
-using GLNKG = OpenTK;
 using System;
 using System.Collections.Generic;
 using System.Linq;
