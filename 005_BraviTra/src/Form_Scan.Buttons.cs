@@ -21,7 +21,7 @@ namespace BraviTra
 		/// bitmap_preview under a lock on the form, so calls that lock the form run one at a time
 		/// while the field is replaced.
 		/// </summary>
-		private void Preview_Display(byte[] img_byte, int img_w, int img_h, int stride)
+		private void Preview_Display(byte[] img_byte, int img_w, int img_h, int bytesPerPixel)
 		{
 			lock (this)
 			{
@@ -32,7 +32,7 @@ namespace BraviTra
 				Marshal.Copy(img_byte, 0, BitmapData_preview.Scan0, img_byte.Length);
 				bitmap_preview.UnlockBits(BitmapData_preview);
 				// Modes 3 and above with DominantHand set show the frame turned 180 degrees.
-				if (SoftWareInfo.ScanMode >= 3 && SoftWareInfo.DominantHand)
+				if (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY && SoftWareInfo.DominantHand)
 				{
 					bitmap_preview = Functions.RotateImage(bitmap_preview, 180f);
 				}
@@ -47,7 +47,7 @@ namespace BraviTra
 		/// Same as Preview_Display but with 32bpp ARGB (4 bytes per pixel) and without the lock.
 		/// Any exception is logged and the frame is dropped.
 		/// </summary>
-		private void Scan_Display(byte[] img_byte, int img_w, int img_h, int stride)
+		private void Scan_Display(byte[] img_byte, int img_w, int img_h, int bytesPerPixel)
 		{
 			try
 			{
@@ -55,7 +55,7 @@ namespace BraviTra
 				BitmapData_scan = bitmap_scan.LockBits(new Rectangle(0, 0, bitmap_scan.Width, bitmap_scan.Height), ImageLockMode.WriteOnly, bitmap_scan.PixelFormat);
 				Marshal.Copy(img_byte, 0, BitmapData_scan.Scan0, img_byte.Length);
 				bitmap_scan.UnlockBits(BitmapData_scan);
-				if (SoftWareInfo.ScanMode >= 3 && SoftWareInfo.DominantHand)
+				if (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY && SoftWareInfo.DominantHand)
 				{
 					bitmap_scan = Functions.RotateImage(bitmap_scan, 180f);
 				}
@@ -75,7 +75,7 @@ namespace BraviTra
 		/// </summary>
 		private void Depth_Filter(byte[] csrc, ushort[] dsrc, ref byte[] cdst, int w, int h, int mode, int status, ushort[] face)
 		{
-			if (mode == 3)
+			if (mode == (int)ViewMode.MODE_BODY)
 			{
 				for (int i = 0; i < h; i++)
 				{
@@ -421,7 +421,7 @@ namespace BraviTra
 				panel_dominant1.BackgroundImage = Resources.btn_selector_black;
 			}
 			// Only the body mode button image is refreshed here, and only in mode 3.
-			if(SoftWareInfo.ScanMode == 3)
+			if(SoftWareInfo.ScanMode == (int)ViewMode.MODE_BODY)
 			{
 				btn_body.BackgroundImage = Resources.btn_selectMode_body_M_on;
 			}
@@ -597,36 +597,36 @@ namespace BraviTra
 			// Mode buttons only record the new mode and raise ModeChanging. They are ignored while
 			// a change is still pending, while the mode is already selected, or while the viewing
 			// thread or handheld is not running.
-			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != 1 && !ModeLogoShowing)
+			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != (int)ViewMode.MODE_HEAD && !ModeLogoShowing)
 			{
-				SoftWareInfo.ScanMode = 1;
+				SoftWareInfo.ScanMode = (int)ViewMode.MODE_HEAD;
 				ModeChanging = true;
 			}
 		}
 
 		private void btn_Obj_Click(object sender, EventArgs e)
 		{
-			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != 2 && !ModeLogoShowing)
+			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != (int)ViewMode.MODE_OBJECT && !ModeLogoShowing)
 			{
-				SoftWareInfo.ScanMode = 2;
+				SoftWareInfo.ScanMode = (int)ViewMode.MODE_OBJECT;
 				ModeChanging = true;
 			}
 		}
 
 		private void btn_body_Click(object sender, EventArgs e)
 		{
-			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != 3 && !ModeLogoShowing)
+			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != (int)ViewMode.MODE_BODY && !ModeLogoShowing)
 			{
-				SoftWareInfo.ScanMode = 3;
+				SoftWareInfo.ScanMode = (int)ViewMode.MODE_BODY;
 				ModeChanging = true;
 			}
 		}
 
 		private void btn_mask_Click(object sender, EventArgs e)
 		{
-			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != 4 && !ModeLogoShowing)
+			if (thread.IsAlive && !ModeChanging && HandyWorking && SoftWareInfo.ScanMode != (int)ViewMode.MODE_FACE && !ModeLogoShowing)
 			{
-				SoftWareInfo.ScanMode = 4;
+				SoftWareInfo.ScanMode = (int)ViewMode.MODE_FACE;
 				ModeChanging = true;
 			}
 		}

@@ -106,7 +106,7 @@ namespace BraviTra
             SoftWareInfo.Edit_Quality(SoftWareInfo.quality_high);
 
             // If the scan mode is 3
-            if (SoftWareInfo.ScanMode == 3)
+            if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_BODY)
             {
                 // Set the background image of btn_body to the high quality image
                 btn_body.BackgroundImage = Resources.btn_selectMode_body_H_on;
@@ -123,7 +123,7 @@ namespace BraviTra
             SoftWareInfo.Edit_Quality(SoftWareInfo.quality_medium);
 
             // If the scan mode is 3
-            if (SoftWareInfo.ScanMode == 3)
+            if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_BODY)
             {
                 // Set the background image of btn_body to the medium quality image
                 btn_body.BackgroundImage = Resources.btn_selectMode_body_M_on;
@@ -140,7 +140,7 @@ namespace BraviTra
             SoftWareInfo.Edit_Quality(SoftWareInfo.quality_low);
 
             // If the scan mode is 3
-            if (SoftWareInfo.ScanMode == 3)
+            if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_BODY)
             {
                 // Set the background image of btn_body to the low quality image
                 btn_body.BackgroundImage = Resources.btn_selectMode_body_L_on;

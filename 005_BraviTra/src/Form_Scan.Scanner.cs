@@ -48,7 +48,7 @@ namespace BraviTra
                     }
                     if (SoftWareInfo.EnableScanTip)
                     {
-                        if (SoftWareInfo.ScanMode == 4)
+                        if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_FACE)
                         {
                             if(!FusionScanning)
                             {
@@ -177,17 +177,17 @@ namespace BraviTra
             if (panel_retryDialog.Visible) { scan_retry = true; return; }
             // Modes 3 and up treat FusionScanning as "scan running". Modes below 3 use
             // panel_process.Visible instead.
-            if (SoftWareInfo.ScanMode >= 3 && FusionScanning) { ReportProgress("retry"); return; }
-            if (SoftWareInfo.ScanMode < 3 && panel_process.Visible) { ReportProgress("retry"); return; }
-            if ( (SoftWareInfo.ScanMode >= 3 && !FusionScanning ) || ( SoftWareInfo.ScanMode < 3 && !panel_process.Visible ) )
+            if (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY && FusionScanning) { ReportProgress("retry"); return; }
+            if (SoftWareInfo.ScanMode < (int)ViewMode.MODE_BODY && panel_process.Visible) { ReportProgress("retry"); return; }
+            if ( (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY && !FusionScanning ) || ( SoftWareInfo.ScanMode < (int)ViewMode.MODE_BODY && !panel_process.Visible ) )
             {
                 // With fusion the cycle is 1→2→3→4→1; without it, 2 goes back to 1. Modes outside
                 // 1..4 stay the same, but ModeChanging is still set.
-                if (SoftWareInfo.ScanMode == 1) { SoftWareInfo.ScanMode = 2; }
-                else if (SoftWareInfo.ScanMode == 2 && SoftWareInfo.EnableFusion) { SoftWareInfo.ScanMode = 3; }
-                else if (SoftWareInfo.ScanMode == 2 && !SoftWareInfo.EnableFusion) { SoftWareInfo.ScanMode = 1; }
-                else if (SoftWareInfo.ScanMode == 3) { SoftWareInfo.ScanMode = 4; }
-                else if (SoftWareInfo.ScanMode == 4) { SoftWareInfo.ScanMode = 1; }
+                if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_HEAD) { SoftWareInfo.ScanMode = (int)ViewMode.MODE_OBJECT; }
+                else if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_OBJECT && SoftWareInfo.EnableFusion) { SoftWareInfo.ScanMode = (int)ViewMode.MODE_BODY; }
+                else if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_OBJECT && !SoftWareInfo.EnableFusion) { SoftWareInfo.ScanMode = (int)ViewMode.MODE_HEAD; }
+                else if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_BODY) { SoftWareInfo.ScanMode = (int)ViewMode.MODE_FACE; }
+                else if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_FACE) { SoftWareInfo.ScanMode = (int)ViewMode.MODE_HEAD; }
                 ModeChanging = true;
             }
         }
@@ -204,13 +204,13 @@ namespace BraviTra
         }
         private void Start_Scan()
         {
-            if (SoftWareInfo.ScanMode >= 3)
+            if (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY)
             {
                 if (!scan_start && !FusionScanning)
                 {
                     // Mode 4 recomputes scan_ready from FaceStatus on every press. Mode 3 uses
                     // scan_ready as already set.
-                    if (SoftWareInfo.ScanMode == 4)
+                    if (SoftWareInfo.ScanMode == (int)ViewMode.MODE_FACE)
                     {
                         if (FaceStatus == 1) {  scan_ready = true; }
                         else { scan_ready = false; }
@@ -236,7 +236,7 @@ namespace BraviTra
         }
         private void Stop_Scan()
         {
-            if (SoftWareInfo.ScanMode >= 3)
+            if (SoftWareInfo.ScanMode >= (int)ViewMode.MODE_BODY)
             {
                 if (FusionScanning)
                 {

@@ -289,7 +289,7 @@ namespace BraviTra
                                         Depth_Filter(byte_color, ushort_depth, ref byte_preview, ResolutionWidth, ResolutionHeight, (int)ViewMode.MODE_FACE, FaceStatus, ushort_face);
                                     }
 
-                                    Preview_Display(byte_preview, ViewWidth, ViewHeight, (int)ViewMode.MODE_BODY);
+                                    Preview_Display(byte_preview, ViewWidth, ViewHeight, 3);
 
                                     // Both flags were cleared above in this same iteration. This
                                     // test skips fusion for one frame if the UI raised start or
@@ -748,7 +748,7 @@ namespace BraviTra
                         #region process_preview
                         if (byte_preview != null)
                         {                            
-                            Preview_Display(byte_preview, ViewWidth, ViewHeight, (int)ViewMode.MODE_BODY);
+                            Preview_Display(byte_preview, ViewWidth, ViewHeight, 3);
                         }
                         #endregion
                         break;
@@ -756,7 +756,7 @@ namespace BraviTra
                         #region process_scan
                         if (byte_scan != null)
                         {
-                            Scan_Display(byte_scan, ResolutionWidth, ResolutionHeight, (int)ViewMode.MODE_FACE);
+                            Scan_Display(byte_scan, ResolutionWidth, ResolutionHeight, 4);
                         }  
                         #endregion
                         break;
