@@ -43,11 +43,11 @@ namespace BraviTra
             if (iv.z <= this.minZ)
                 this.minZ = (float)iv.z;
             if (MaxX - minX >= this.MaxD)
-                this.MaxD = (float)MaxX - minX;
+                this.MaxD = MaxX - minX;
             if (MaxY - minY >= this.MaxD)
-                this.MaxD = (float)MaxY - minY;
+                this.MaxD = MaxY - minY;
             if (MaxZ - minZ >= this.MaxD)
-                this.MaxD = (float)MaxZ - minZ;
+                this.MaxD = MaxZ - minZ;
         }
         public void addVertex(double ix, double iy, double iz)
         {
@@ -64,11 +64,11 @@ namespace BraviTra
             if (iz <= this.minZ)
                 this.minZ = (float)iz;
             if (MaxX - minX >= this.MaxD)
-                this.MaxD = (float)MaxX - minX;
+                this.MaxD = MaxX - minX;
             if (MaxY - minY >= this.MaxD)
-                this.MaxD = (float)MaxY - minY;
+                this.MaxD = MaxY - minY;
             if (MaxZ - minZ >= this.MaxD)
-                this.MaxD = (float)MaxZ - minZ;
+                this.MaxD = MaxZ - minZ;
         }
         public void getCenter() {
             this.center.x = (this.MaxX + this.minX) / 2;

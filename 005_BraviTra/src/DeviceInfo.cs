@@ -108,7 +108,7 @@ namespace BraviTra
                 {
                     HID_Device_Descriptor device = new HID_Device_Descriptor();
                     // Status 0 is taken as success. The IDs repeat 11F1/25E2 as numbers.
-                    int status = hid_get_device_descriptor((ushort)0x11f1, (ushort)0x25e2, ref device);
+                    int status = hid_get_device_descriptor(0x11f1, 0x25e2, ref device);
                     Console.WriteLine("HID Status : " + status);
                     if (status == 0)
                     {

@@ -177,8 +177,8 @@ namespace BraviTra
                 // turn_z does the same across the width.
                 float turn_x_y = (float)(((double)(h - startY)) * startY) / (h * h);
                 float turn_z = (float)(((double)(w - startX)) * startX) / (w * w);
-                float dx = (float)(eX - startX);
-                float dy = (float)(eY - startY);
+                float dx = eX - startX;
+                float dy = eY - startY;
                 // cosY and cosZ run from −0.5 to 0.5 and are both 0 at the centre, so a drag that
                 // starts in the middle adds no roll. Example: in an 800×600 view, starting at
                 // (400, 300) with dx = 10 gives 10·0.25·1.3 = 3.25° about Z and no roll.
@@ -298,7 +298,7 @@ namespace BraviTra
             LightColorVertex.lightDiffuse = new OpenTK.Graphics.Color4(1.0f, 1.0f, 1.0f, 1.0f);
             LightColorVertex.lightSpecular = new OpenTK.Graphics.Color4(0, 0, 0, 0.30f);
 
-            OpenTK.Graphics.Color4 backColor = new OpenTK.Graphics.Color4((byte)232, (byte)232, (byte)232, (byte)255);
+            OpenTK.Graphics.Color4 backColor = new OpenTK.Graphics.Color4(232, 232, 232, 255);
             OpenTK.Graphics.OpenGL.GL.ClearColor(backColor);
             OpenTK.Graphics.OpenGL.GL.Clear(OpenTK.Graphics.OpenGL.ClearBufferMask.ColorBufferBit | OpenTK.Graphics.OpenGL.ClearBufferMask.DepthBufferBit);
             OpenTK.Graphics.OpenGL.GL.Enable(OpenTK.Graphics.OpenGL.EnableCap.DepthTest);
@@ -1064,7 +1064,7 @@ namespace BraviTra
             OpenTK.Graphics.OpenGL.GL.LoadIdentity();
             // Bottom = ViewHeight and top = 0 flip y, so window coordinates with y growing
             // downward map directly.
-            OpenTK.Graphics.OpenGL.GL.Ortho(0, (double)ViewWidth, (double)ViewHeight, 0, 0, -1000);
+            OpenTK.Graphics.OpenGL.GL.Ortho(0, ViewWidth, ViewHeight, 0, 0, -1000);
             OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
             OpenTK.Graphics.OpenGL.GL.LoadIdentity();
                 if (selectConfirm)

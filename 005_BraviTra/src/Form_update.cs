@@ -156,7 +156,7 @@ namespace BraviTra
 
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     if (cancel)
@@ -171,7 +171,7 @@ namespace BraviTra
                     {
                         prog.Value = (int)totalDownloadedByte;
                     }
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
 
                     percent = (int)((float)totalDownloadedByte / totalBytes * 100);
                     label_Status.Text = percent.ToString() + "%";

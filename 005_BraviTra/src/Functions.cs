@@ -263,7 +263,7 @@ namespace BraviTra
             }
             if (count != 0)
             {
-                finalDistance = (float)SUM / (float)count;
+                finalDistance = (float)SUM / count;
                 // The mean is rounded first, with Convert.ToInt32 rounding halves to even, and
                 // then integer-divided by 10. For example, a mean of 1234.6 becomes 1235 and
                 // returns 123.

@@ -195,13 +195,13 @@ namespace BraviTra
                         // read only to move past them.
                         if(isTextured)
                         {
-                            int vertexCount = (int)br.ReadByte();
+                            int vertexCount = br.ReadByte();
                             MeshFace mf = new MeshFace();
                             mf.v1 = br.ReadInt32();
                             mf.v2 = br.ReadInt32();
                             mf.v3 = br.ReadInt32();
 
-                            int texNum = (int)br.ReadByte();
+                            int texNum = br.ReadByte();
                             mesh.textureUV.Add(new Vector2(br.ReadSingle(), br.ReadSingle()));
                             mesh.textureUV.Add(new Vector2(br.ReadSingle(), br.ReadSingle()));
                             mesh.textureUV.Add(new Vector2(br.ReadSingle(), br.ReadSingle()));
@@ -218,7 +218,7 @@ namespace BraviTra
                         {
                             // An untextured face record is a count byte followed by three int32
                             // indices, 13 bytes. The count is read only to move past it.
-                            int vertexCount = (int)br.ReadByte();
+                            int vertexCount = br.ReadByte();
                             mesh.faces.Add(new MeshFace(br.ReadInt32(), br.ReadInt32(), br.ReadInt32()));
                         }
                         

@@ -45,9 +45,9 @@ namespace BraviTra
                     // The family always becomes Arial and only bold survives; italic and underline
                     // are dropped.
                     if (item.Font.Bold)
-                        item.Font = new Font("Arial", (float)(item.Font.SizeInPoints / scaling), FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+                        item.Font = new Font("Arial", item.Font.SizeInPoints / scaling, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
                     else
-                        item.Font = new Font("Arial", (float)(item.Font.SizeInPoints / scaling), FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+                        item.Font = new Font("Arial", item.Font.SizeInPoints / scaling, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
                 }
                 // Every direct child loses its tab stop, panels included.
                 if (item.TabStop)
@@ -55,9 +55,9 @@ namespace BraviTra
             }
 
             if (MainControl.Font.Bold)
-                MainControl.Font = new Font("Arial", (float)(MainControl.Font.SizeInPoints / scaling), FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+                MainControl.Font = new Font("Arial", MainControl.Font.SizeInPoints / scaling, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             else
-                MainControl.Font = new Font("Arial", (float)(MainControl.Font.SizeInPoints / scaling), FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+                MainControl.Font = new Font("Arial", MainControl.Font.SizeInPoints / scaling, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
         }
     }
 }
