@@ -20,27 +20,24 @@ namespace BraviTra
 			string result;
 			try
 			{
-				string str = Properties.Settings.Default.UpdateAddress;
-				string str2 = Properties.Settings.Default.UpdateStageAddress;
-				string text = string.Empty;
-				string text2 = string.Empty;
+				string updateAPI;
 				StreamReader streamReader = new StreamReader("update.txt");
-				text2 = streamReader.ReadLine();
+				string release = streamReader.ReadLine();
 				streamReader.Close();
-				if (text2 == "test")
+				if (release == "test")
 				{
 					Console.WriteLine("---test---");
 					Update.FormalStatus = false;
-					text = str2;
+					updateAPI = Properties.Settings.Default.UpdateStageAddress;
 				}
 				else
 				{
 					Console.WriteLine("---Formal---");
 					Update.FormalStatus = true;
-					text = str;
+					updateAPI = Properties.Settings.Default.UpdateAddress;
 				}
-				Console.WriteLine(text);
-				result = text;
+				Console.WriteLine(updateAPI);
+				result = updateAPI;
 			}
 			catch
 			{
@@ -52,58 +49,45 @@ namespace BraviTra
 		public static string Get_DownloadURL()
 		{
 			Version version = new Version(SoftWareInfo.version);
-			Version v = new Version();
+			Version latestVersion;
 			try
 			{
-				string text = Get_UpdateAPI();
-				if (string.IsNullOrEmpty(text))
+				string updateAPI = Get_UpdateAPI();
+				if (string.IsNullOrEmpty(updateAPI))
 				{
 					throw new Exception();
 				}
-				XYZformat_64 xYZformat_ = new XYZformat_64();
-				XYZformat xYZformat = new XYZformat();
-				string text2 = string.Empty;
-				text2 = ((!Environment.Is64BitOperatingSystem) ? "com.example.HandHeldv1" : "com.example.HandHeldv1.64");
-				Version version2 = Environment.OSVersion.Version;
-				string str = version2.Major.ToString() + "." + version2.Minor;
-				string text3 = text + text2 + "&os=w," + str;
-				Console.WriteLine("Update URL = " + text3);
-				string requestUriString = text3;
+				string appID = !Environment.Is64BitOperatingSystem ? "com.example.HandHeldv1" : "com.example.HandHeldv1.64";
+				Version osVersion = Environment.OSVersion.Version;
+				string requestUriString = updateAPI + appID + "&os=w," + osVersion.Major.ToString() + "." + osVersion.Minor;
+				Console.WriteLine("Update URL = " + requestUriString);
 				WebRequest webRequest = WebRequest.Create(requestUriString);
 				webRequest.Credentials = CredentialCache.DefaultCredentials;
 				webRequest.Timeout = 3000;
-				HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse();
-				string text4 = string.Empty;
-				try
+				string json = string.Empty;
+				using (HttpWebResponse httpWebResponse = (HttpWebResponse)webRequest.GetResponse())
 				{
 					Stream responseStream = httpWebResponse.GetResponseStream();
 					StreamReader streamReader = new StreamReader(responseStream);
-					text4 = streamReader.ReadLine();
+					json = streamReader.ReadLine();
 					responseStream.Close();
 					streamReader.Close();
 				}
-				finally
-				{
-					if (httpWebResponse != null)
-					{
-						((IDisposable)httpWebResponse).Dispose();
-					}
-				}
 				if (Environment.Is64BitOperatingSystem)
 				{
-					xYZformat_ = JsonConvert.DeserializeObject<XYZformat_64>(text4);
-					v = new Version(xYZformat_.ComBraviTra.latest_version);
-					Update.DownloadURL = xYZformat_.ComBraviTra.download_url;
-					Update.description = xYZformat_.ComBraviTra.description;
+					XYZformat_64 updateInfo = JsonConvert.DeserializeObject<XYZformat_64>(json);
+					latestVersion = new Version(updateInfo.ComBraviTra.latest_version);
+					Update.DownloadURL = updateInfo.ComBraviTra.download_url;
+					Update.description = updateInfo.ComBraviTra.description;
 				}
 				else
 				{
-					xYZformat = JsonConvert.DeserializeObject<XYZformat>(text4);
-					v = new Version(xYZformat.ComBraviTra.latest_version);
-					Update.DownloadURL = xYZformat.ComBraviTra.download_url;
-					Update.description = xYZformat.ComBraviTra.description;
+					XYZformat updateInfo = JsonConvert.DeserializeObject<XYZformat>(json);
+					latestVersion = new Version(updateInfo.ComBraviTra.latest_version);
+					Update.DownloadURL = updateInfo.ComBraviTra.download_url;
+					Update.description = updateInfo.ComBraviTra.description;
 				}
-				if (v.CompareTo(version) == 1)
+				if (latestVersion.CompareTo(version) == 1)
 				{
 					return Update.DownloadURL;
 				}

@@ -23,7 +23,7 @@ namespace BraviTra
 			{
 				if (SoftWareInfo.AgreeGDPR)
 				{
-					string str = JsonConvert.SerializeObject(new List<ComBraviTra_upload>
+					string entry = JsonConvert.SerializeObject(new List<ComBraviTra_upload>
 					{
 						new ComBraviTra_upload
 						{
@@ -51,36 +51,28 @@ namespace BraviTra
 							rfv = RealSenseInfo.firmware
 						}
 					});
-					string text = string.Empty;
+					string log;
 					if (File.Exists(log_path))
 					{
-						int startIndex = str.IndexOf('[');
-						str = str.Remove(startIndex, 1);
-						int startIndex2 = str.LastIndexOf(']');
-						str = str.Remove(startIndex2, 1);
-						text = Decrypt(File.ReadAllText(log_path));
-						startIndex2 = text.LastIndexOf(']');
-						text = text.Remove(startIndex2, 1);
-						text = text + "," + str + "]";
+						int startIndex = entry.IndexOf('[');
+						entry = entry.Remove(startIndex, 1);
+						int startIndex2 = entry.LastIndexOf(']');
+						entry = entry.Remove(startIndex2, 1);
+						log = Decrypt(File.ReadAllText(log_path));
+						startIndex2 = log.LastIndexOf(']');
+						log = log.Remove(startIndex2, 1);
+						log = log + "," + entry + "]";
 					}
 					else
 					{
-						text = str;
+						log = entry;
 					}
-					Console.WriteLine(text);
-					string toEncrypt = Encrypt(text);
+					Console.WriteLine(log);
+					string toEncrypt = Encrypt(log);
 					File.WriteAllText(log_path, string.Empty);
-					StreamWriter streamWriter = new StreamWriter(log_path, true);
-					try
+					using (StreamWriter streamWriter = new StreamWriter(log_path, true))
 					{
 						streamWriter.WriteLine(toEncrypt);
-					}
-					finally
-					{
-						if (streamWriter != null)
-						{
-							((IDisposable)streamWriter).Dispose();
-						}
 					}
 					Console.WriteLine("create over");
 					if (upload_logJson(log_path))
@@ -97,12 +89,10 @@ namespace BraviTra
 
 		public static bool upload_logJson(string path)
 		{
-			string text = "http://log.example/api/uploadScannerUsage";
+			string requestUriString = "http://log.example/api/uploadScannerUsage";
 			try
 			{
-				string text2 = string.Empty;
-				text2 = Decrypt(File.ReadAllText(path));
-				JArray item = JsonConvert.DeserializeObject<JArray>(text2);
+				JArray item = JsonConvert.DeserializeObject<JArray>(Decrypt(File.ReadAllText(path)));
 				XYZformat_upload value = new XYZformat_upload
 				{
 					r = new List<object>
@@ -110,19 +100,18 @@ namespace BraviTra
 						item
 					}
 				};
-				string text3 = JsonConvert.SerializeObject(value, Formatting.None);
-				int startIndex = text3.IndexOf('[');
-				text3 = text3.Remove(startIndex, 1);
-				int startIndex2 = text3.LastIndexOf(']');
-				text3 = text3.Remove(startIndex2, 1);
-				string requestUriString = text;
+				string json = JsonConvert.SerializeObject(value, Formatting.None);
+				int startIndex = json.IndexOf('[');
+				json = json.Remove(startIndex, 1);
+				int startIndex2 = json.LastIndexOf(']');
+				json = json.Remove(startIndex2, 1);
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUriString);
 				httpWebRequest.KeepAlive = false;
 				httpWebRequest.Timeout = 10000;
 				httpWebRequest.Method = "POST";
 				httpWebRequest.ContentType = "application/x-www-form-urlencoded";
-				byte[] bytes = Encoding.ASCII.GetBytes("log=" + Encrypt_toXYZ(text3));
-				Console.WriteLine(text3);
+				byte[] bytes = Encoding.ASCII.GetBytes("log=" + Encrypt_toXYZ(json));
+				Console.WriteLine(json);
 				httpWebRequest.ContentLength = bytes.Length;
 				Stream requestStream = httpWebRequest.GetRequestStream();
 				requestStream.Write(bytes, 0, bytes.Length);
@@ -131,7 +120,7 @@ namespace BraviTra
 				if (httpWebResponse.StatusCode == HttpStatusCode.OK)
 				{
 					Console.WriteLine("upload sucess");
-					LocationInfo.UploadLocation(text3);
+					LocationInfo.UploadLocation(json);
 					return true;
 				}
 				return false;
@@ -145,36 +134,34 @@ namespace BraviTra
 
 		public static string Encrypt_toXYZ(string toEncrypt)
 		{
-			string s = "KEY_PLACEHOLDER_";
-			byte[] bytes = Encoding.UTF8.GetBytes(s);
-			byte[] bytes2 = Encoding.UTF8.GetBytes(toEncrypt);
+			byte[] key = Encoding.UTF8.GetBytes("KEY_PLACEHOLDER_");
+			byte[] plain = Encoding.UTF8.GetBytes(toEncrypt);
 			RijndaelManaged rijndaelManaged = new RijndaelManaged
 			{
-				Key = bytes,
+				Key = key,
 				Mode = CipherMode.CBC,
 				Padding = PaddingMode.PKCS7,
 				IV = new byte[16]
 			};
 			ICryptoTransform cryptoTransform = rijndaelManaged.CreateEncryptor();
-			byte[] array = cryptoTransform.TransformFinalBlock(bytes2, 0, bytes2.Length);
-			return BitConverter.ToString(array).Replace("-", string.Empty);
+			byte[] encrypted = cryptoTransform.TransformFinalBlock(plain, 0, plain.Length);
+			return BitConverter.ToString(encrypted).Replace("-", string.Empty);
 		}
 
 		public static string Decrypt_toXYZ(string toDecrypt)
 		{
-			string s = "KEY_PLACEHOLDER_";
-			byte[] bytes = Encoding.UTF8.GetBytes(s);
-			byte[] rawInput = StringToByteArray(toDecrypt);
+			byte[] key = Encoding.UTF8.GetBytes("KEY_PLACEHOLDER_");
+			byte[] encrypted = StringToByteArray(toDecrypt);
 			RijndaelManaged rijndaelManaged = new RijndaelManaged
 			{
-				Key = bytes,
+				Key = key,
 				Mode = CipherMode.CBC,
 				Padding = PaddingMode.PKCS7,
 				IV = new byte[16]
 			};
 			ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
-			byte[] bytes2 = cryptoTransform.TransformFinalBlock(rawInput, 0, rawInput.Length);
-			return Encoding.UTF8.GetString(bytes2);
+			byte[] plain = cryptoTransform.TransformFinalBlock(encrypted, 0, encrypted.Length);
+			return Encoding.UTF8.GetString(plain);
 		}
 
 		public static byte[] StringToByteArray(string hex)
@@ -186,32 +173,32 @@ namespace BraviTra
 
 		public static string Decrypt(string toDecrypt)
 		{
-			byte[] bytes = Encoding.UTF8.GetBytes(ckey);
-			byte[] array = Convert.FromBase64String(toDecrypt);
+			byte[] key = Encoding.UTF8.GetBytes(ckey);
+			byte[] encrypted = Convert.FromBase64String(toDecrypt);
 			RijndaelManaged rijndaelManaged = new RijndaelManaged
 			{
-				Key = bytes,
+				Key = key,
 				Mode = CipherMode.ECB,
 				Padding = PaddingMode.PKCS7
 			};
 			ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
-			byte[] bytes2 = cryptoTransform.TransformFinalBlock(array, 0, array.Length);
-			return Encoding.UTF8.GetString(bytes2);
+			byte[] plain = cryptoTransform.TransformFinalBlock(encrypted, 0, encrypted.Length);
+			return Encoding.UTF8.GetString(plain);
 		}
 
 		public static string Encrypt(string toEncrypt)
 		{
-			byte[] bytes = Encoding.UTF8.GetBytes(ckey);
-			byte[] bytes2 = Encoding.UTF8.GetBytes(toEncrypt);
+			byte[] key = Encoding.UTF8.GetBytes(ckey);
+			byte[] plain = Encoding.UTF8.GetBytes(toEncrypt);
 			RijndaelManaged rijndaelManaged = new RijndaelManaged
 			{
-				Key = bytes,
+				Key = key,
 				Mode = CipherMode.ECB,
 				Padding = PaddingMode.PKCS7
 			};
 			ICryptoTransform cryptoTransform = rijndaelManaged.CreateEncryptor();
-			byte[] array = cryptoTransform.TransformFinalBlock(bytes2, 0, bytes2.Length);
-			return Convert.ToBase64String(array, 0, array.Length);
+			byte[] encrypted = cryptoTransform.TransformFinalBlock(plain, 0, plain.Length);
+			return Convert.ToBase64String(encrypted, 0, encrypted.Length);
 		}
 	}
 }

@@ -18,18 +18,15 @@ namespace BraviTra.Class
 		{
 			try
 			{
-				string text = null;
-				string value = null;
-				text = UserInfo.token;
 				string requestUriString = "http://gallery-stage.example/gallery/json";
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUriString);
 				httpWebRequest.Timeout = 10000;
 				httpWebRequest.Method = "POST";
 				httpWebRequest.Headers.Add("access_key", "ACCESS_KEY_PLACEHOLDER");
-				httpWebRequest.Headers.Add("member_token", text);
-				value = create_logJson();
-				Console.WriteLine(value);
-				byte[] bytes = Encoding.ASCII.GetBytes(value);
+				httpWebRequest.Headers.Add("member_token", UserInfo.token);
+				string json = create_logJson();
+				Console.WriteLine(json);
+				byte[] bytes = Encoding.ASCII.GetBytes(json);
 				httpWebRequest.ContentLength = bytes.Length;
 				Stream requestStream = httpWebRequest.GetRequestStream();
 				requestStream.Write(bytes, 0, bytes.Length);
@@ -37,14 +34,13 @@ namespace BraviTra.Class
 				HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 				Stream responseStream = httpWebResponse.GetResponseStream();
 				StreamReader streamReader = new StreamReader(responseStream);
-				string text2 = "";
-				text2 = streamReader.ReadLine();
+				string response = streamReader.ReadLine();
 				httpWebResponse.Close();
-				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(text2);
-				string text3 = dictionary["retCode"];
-				string text4 = dictionary["retMessage"];
-				Console.WriteLine(text3);
-				Console.WriteLine(text4);
+				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
+				string retCode = dictionary["retCode"];
+				string retMessage = dictionary["retMessage"];
+				Console.WriteLine(retCode);
+				Console.WriteLine(retMessage);
 			}
 			catch (Exception ex)
 			{
@@ -56,19 +52,16 @@ namespace BraviTra.Class
 		{
 			try
 			{
-				string text = null;
-				string value = null;
-				text = UserInfo.token;
 				string requestUriString = "http://gallery-stage.example/gallery/json";
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUriString);
 				httpWebRequest.Timeout = 10000;
 				httpWebRequest.Method = "PUT";
 				httpWebRequest.Headers.Add("access_key", "ACCESS_KEY_PLACEHOLDER");
-				httpWebRequest.Headers.Add("member_token", text);
+				httpWebRequest.Headers.Add("member_token", UserInfo.token);
 				httpWebRequest.Headers.Add("model_id", "201611093122335");
-				value = update_logJson();
-				Console.WriteLine(value);
-				byte[] bytes = Encoding.ASCII.GetBytes(value);
+				string json = update_logJson();
+				Console.WriteLine(json);
+				byte[] bytes = Encoding.ASCII.GetBytes(json);
 				httpWebRequest.ContentLength = bytes.Length;
 				Stream requestStream = httpWebRequest.GetRequestStream();
 				requestStream.Write(bytes, 0, bytes.Length);
@@ -76,14 +69,13 @@ namespace BraviTra.Class
 				HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 				Stream responseStream = httpWebResponse.GetResponseStream();
 				StreamReader streamReader = new StreamReader(responseStream);
-				string text2 = "";
-				text2 = streamReader.ReadLine();
+				string response = streamReader.ReadLine();
 				httpWebResponse.Close();
-				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(text2);
-				string text3 = dictionary["retCode"];
-				string text4 = dictionary["retMessage"];
-				Console.WriteLine(text3);
-				Console.WriteLine(text4);
+				Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
+				string retCode = dictionary["retCode"];
+				string retMessage = dictionary["retMessage"];
+				Console.WriteLine(retCode);
+				Console.WriteLine(retMessage);
 			}
 			catch (Exception ex)
 			{
@@ -127,16 +119,15 @@ namespace BraviTra.Class
 		{
 			try
 			{
-				string text = UserInfo.token;
-				string text2 = "C:\\Users\\user\\Desktop\\sample\\sample.png";
+				string thumbnailPath = "C:\\Users\\user\\Desktop\\sample\\sample.png";
 				string requestUriString = "http://gallery-stage.example/gallery/uploadthumbnailstream/json";
 				HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUriString);
 				httpWebRequest.ContentType = "image/png";
 				httpWebRequest.Method = "POST";
 				httpWebRequest.Headers.Add("access_key", "ACCESS_KEY_PLACEHOLDER");
-				httpWebRequest.Headers.Add("member_token", text);
-				httpWebRequest.Headers.Add("filename", HttpUtility.UrlEncode(text2, Encoding.UTF8));
-				Image image = Image.FromFile(text2);
+				httpWebRequest.Headers.Add("member_token", UserInfo.token);
+				httpWebRequest.Headers.Add("filename", HttpUtility.UrlEncode(thumbnailPath, Encoding.UTF8));
+				Image image = Image.FromFile(thumbnailPath);
 				byte[] bytes = ImageToBytes(image);
 				image.Dispose();
 				Stream stream = null;
@@ -162,18 +153,17 @@ namespace BraviTra.Class
 					HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 					Stream responseStream = httpWebResponse.GetResponseStream();
 					StreamReader streamReader = new StreamReader(responseStream);
-					string value = null;
-					value = streamReader.ReadLine();
+					string response = streamReader.ReadLine();
 					httpWebResponse.Close();
-					Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(value);
-					string text3 = dictionary["retCode"];
-					string text4 = dictionary["retMessage"];
-					string text5 = dictionary["fileID"];
-					string text6 = dictionary["filePath"];
-					Console.WriteLine("retCode" + text3);
-					Console.WriteLine("retMessage" + text4);
-					Console.WriteLine("fileID" + text5);
-					Console.WriteLine("filePath" + text6);
+					Dictionary<string, string> dictionary = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
+					string retCode = dictionary["retCode"];
+					string retMessage = dictionary["retMessage"];
+					string fileID = dictionary["fileID"];
+					string filePath = dictionary["filePath"];
+					Console.WriteLine("retCode" + retCode);
+					Console.WriteLine("retMessage" + retMessage);
+					Console.WriteLine("fileID" + fileID);
+					Console.WriteLine("filePath" + filePath);
 				}
 				catch (WebException ex2)
 				{
@@ -188,7 +178,7 @@ namespace BraviTra.Class
 
 		public static string create_logJson()
 		{
-			string result = JsonConvert.SerializeObject(new ComBraviTra_NewModel
+			return JsonConvert.SerializeObject(new ComBraviTra_NewModel
 			{
 				xyzmodelTags = 
 				{
@@ -231,12 +221,11 @@ namespace BraviTra.Class
 				author_name = "Sample",
 				member_id = "user@example.com"
 			}, Formatting.None);
-			return result;
 		}
 
 		public static string update_logJson()
 		{
-			string result = JsonConvert.SerializeObject(new ComBraviTra_UpdateModel
+			return JsonConvert.SerializeObject(new ComBraviTra_UpdateModel
 			{
 				xyzmodelTags = 
 				{
@@ -279,7 +268,6 @@ namespace BraviTra.Class
 				isPublish = "1",
 				publishDate = "2016-11-09 15:08:05.640"
 			}, Formatting.None);
-			return result;
 		}
 	}
 }
