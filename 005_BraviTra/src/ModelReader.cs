@@ -28,8 +28,8 @@ namespace BraviTra
                     break;
                 case ".stl":
                     {
-                        StlReader reader2 = new StlReader();
-                        if (reader2.Read_Stl_File(path, mesh.ModelInfo.Length, ref mesh))
+                        StlReader reader = new StlReader();
+                        if (reader.Read_Stl_File(path, mesh.ModelInfo.Length, ref mesh))
                         {
                             Console.WriteLine("Loading STL finished.");
                             result = true;
@@ -43,9 +43,8 @@ namespace BraviTra
                     break;
                 case ".ply":
                     {
-                        PlyReader reader3 = new PlyReader();
-                        bool flag3 = reader3.Read_Ply_File(path, ref mesh);
-                        if (flag3)
+                        PlyReader reader = new PlyReader();
+                        if (reader.Read_Ply_File(path, ref mesh))
                         {
                             Console.WriteLine("Loading PLY finished.");
                             result = true;
@@ -61,8 +60,8 @@ namespace BraviTra
                     {
                         string output = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "WelleLio Handy", "Model", "FBX2OBJTEMP.obj");
                         Functions.FBX_Converter(path, output, 7, "");
-                        ObjReader reader4 = new ObjReader();
-                        if (reader4.Read_OBJ_File(output, ref mesh))
+                        ObjReader reader = new ObjReader();
+                        if (reader.Read_OBJ_File(output, ref mesh))
                         {
                             if (mesh.TextureInfo != null && !File.Exists(mesh.TextureInfo.FullName))
                             {
