@@ -764,9 +764,6 @@ namespace BraviTra {
             }
         }
         /// <summary>
-        /// Writes cut pieces for face FIndex. An empty point list leaves the face untouched.
-        /// </summary>
-        /// <summary>
         /// Appends the UV of each point of a face crossed by two planes, interpolated from the
         /// face's corners by the point's barycentric weights.
         /// </summary>
@@ -786,6 +783,9 @@ namespace BraviTra {
             }
         }
 
+        /// <summary>
+        /// Writes cut pieces for face FIndex. An empty point list leaves the face untouched.
+        /// </summary>
         void cutFace_phase_2(int FIndex,ref List<Vector3d> triPointSet,ref List<Vector2> triPointSetUV) {
 
             //加入三角面片顶点
