@@ -287,24 +287,19 @@ namespace BraviTra
                 // from the remaining picks.
                 if (measurementMode == (int)Measurement.MeasurementType.DIAMETER)
                 {
-                    pickingCircle = new List<Vector3d>();
-                    pickingCircleID = new List<int>();
-                    circleGroup = new List<List<Vector3d>>();
-                    circleGroupID = new List<List<int>>();
-                    circleGroupVC = new List<List<Vector3d>>();
-                    mainCircleGroupNum = new List<int>();
-                    groupNum = 0;
-                    picking_circle_hash = new Dictionary<Vector3, int>();
+                    reset_circleGroup();
                 }
                 return calcute_picking_result(ref mesh, measurementMode);
             }
             return -1;
         }
 
-        public double circle_picking(ref ModelMesh mesh)
+        /// <summary>
+        /// Discards the cross-section and its grouping, so the next three-point measurement
+        /// groups it afresh.
+        /// </summary>
+        void reset_circleGroup()
         {
-            // Every measurement groups the cross-section afresh, also when the same three picks
-            // are measured again after a click that adds no pick.
             pickingCircle = new List<Vector3d>();
             pickingCircleID = new List<int>();
             circleGroup = new List<List<Vector3d>>();
@@ -313,6 +308,13 @@ namespace BraviTra
             mainCircleGroupNum = new List<int>();
             groupNum = 0;
             picking_circle_hash = new Dictionary<Vector3, int>();
+        }
+
+        public double circle_picking(ref ModelMesh mesh)
+        {
+            // Every measurement groups the cross-section afresh, also when the same three picks
+            // are measured again after a click that adds no pick.
+            reset_circleGroup();
             List<int> tempID = new List<int>();
             List<Vector3d> tempVC = new List<Vector3d>();
             Vector3d p1 = pickingVCList[pickingVCList.Count - 3],
@@ -631,28 +633,14 @@ namespace BraviTra
                         {
                             pickingIDList = new List<int>();
                             pickingVCList = new List<Vector3d>();
-                            pickingCircle = new List<Vector3d>();
-                            pickingCircleID = new List<int>();
-                            circleGroup = new List<List<Vector3d>>();
-                            circleGroupID = new List<List<int>>();
-                            circleGroupVC = new List<List<Vector3d>>();
-                            mainCircleGroupNum = new List<int>();
-                            groupNum = 0;
-                            picking_circle_hash = new Dictionary<Vector3, int>();
+                            reset_circleGroup();
                             flagPair = new List<Vector3d>();
                         }
                         break;
                     case 3:
                         pickingIDList = new List<int>();
                         pickingVCList = new List<Vector3d>();
-                        pickingCircle = new List<Vector3d>();
-                        pickingCircleID = new List<int>();
-                        circleGroup = new List<List<Vector3d>>();
-                        circleGroupID = new List<List<int>>();
-                        circleGroupVC = new List<List<Vector3d>>();
-                        mainCircleGroupNum = new List<int>();
-                        groupNum = 0;
-                        picking_circle_hash = new Dictionary<Vector3, int>();
+                        reset_circleGroup();
                         flagPair = new List<Vector3d>();
                         break;
                     default:
